@@ -1,0 +1,14 @@
+namespace ZennoRia.Controls.DropDown.Focus
+{
+
+    /// <summary>
+    /// Reference point a focal distance is measured from.
+    /// </summary>
+    public enum FocusTypes
+    {
+        None,
+        Depth,
+        Projection,
+        HalfPath
+    };
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MiraRa
+{
+    /// <summary>
+    /// Returns nothing, so any result has to be passed back through Info.
+    /// </summary>
+    public delegate void GetMaterialInfoArgs(Object Sender, MaterialInfo Info);
+}

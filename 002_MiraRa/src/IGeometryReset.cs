@@ -1,0 +1,10 @@
+namespace MiraRa
+{
+	public interface IGeometryReset
+	{
+		/// <summary>
+		/// Takes no arguments and returns nothing.
+		/// </summary>
+		void Reset();
+	}
+}

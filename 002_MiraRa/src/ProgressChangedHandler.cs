@@ -1,0 +1,7 @@
+namespace MiraRa
+{
+    /// <summary>
+    /// Progress is reported as a whole percentage.
+    /// </summary>
+    public delegate void ProgressChangedHandler(int PercentComplete);
+}

@@ -1,0 +1,7 @@
+namespace MiraRa
+{
+    /// <summary>
+    /// Receives a single status message string.
+    /// </summary>
+    public delegate void StatusMessageArgs(string Message);
+}
