@@ -1,0 +1,31 @@
+using ixreLor;
+using Xunit;
+
+namespace Tests.Licensing
+{
+    public class LicenseStoreTests
+    {
+        [Fact]
+        public void ActivatedLicenceValidatesUntilRevoked()
+        {
+            string key = LicenseHelper.md5_ansi2unicode(LicenseHelper.MD5("TEST" + System.Guid.NewGuid()));
+            LicenseStore store = new LicenseStore();
+            Assert.False(store.LicValidateSoftwareKey(key));
+
+            store.SaveSoftLicense(key);
+            Assert.True(new LicenseStore().LicValidateSoftwareKey(key));
+
+            new LicenseStore().setSoftLicenseInvalid(key);
+            Assert.False(new LicenseStore().LicValidateSoftwareKey(key));
+        }
+
+        [Fact]
+        public void SerialNumbersAreGroupedAndCached()
+        {
+            Assert.Equal("ABCDE-FGHIJ-KL", LicenseHelper.FormatGroup("ABCDEFGHIJKL", 5));
+            string product = "P" + System.Guid.NewGuid().ToString("N").Substring(0, 7).ToUpper();
+            new LicenseStore().AddLicenseToCache(product, "SERIAL1");
+            Assert.Equal("SERIAL1", new LicenseStore().GetSerialNumber(product + "REST"));
+        }
+    }
+}
