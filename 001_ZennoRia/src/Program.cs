@@ -12,7 +12,7 @@ using ZennoRia.Properties;
 using SYTAREX.Common;
 using SYTAREX.Import;
 using SYTAREX.Services;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 using SYTAREX.ShapeModification;
 using SYTAREX.UI;
 using SYTAREX.UI.Controls;
