@@ -48,7 +48,7 @@ namespace Tests.Resources
         [Fact]
         public void MiraRaResourcesLoad()
         {
-            AssertAllLoad(typeof(MiraRa.Properties.Resources), "MiraRa.CADSurface");
+            AssertAllLoad(typeof(global::MiraRa.Properties.Resources), "MiraRa.CADSurface");
         }
 
         /// <summary>
