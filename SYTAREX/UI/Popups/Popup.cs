@@ -20,6 +20,7 @@ namespace SYTAREX.UI.Popups
             _host.Margin = Padding.Empty;
             _host.Padding = Padding.Empty;
             _host.AutoSize = false;
+            _host.ControlAlign = ContentAlignment.TopLeft;
             _host.Size = Content.Size;
             Content.SizeChanged += new EventHandler(Content_SizeChanged);
             Items.Add(_host);
@@ -28,6 +29,13 @@ namespace SYTAREX.UI.Popups
         private void Content_SizeChanged(object sender, EventArgs e)
         {
             _host.Size = _host.Control.Size;
+        }
+
+        /// <summary>Return goes to the hosted control (a text box being edited) instead of closing the popup.</summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Return) return false;
+            return base.ProcessDialogKey(keyData);
         }
 
         /// <summary>Shows the popup with its top left corner at a point on the screen (e.g. MousePosition).</summary>
