@@ -12,7 +12,7 @@ using ZennoRia.Properties;
 using SYTAREX.Common;
 using SYTAREX.Import;
 using SYTAREX.Services;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 using SYTAREX.ShapeModification;
 using SYTAREX.UI;
 using SYTAREX.UI.Controls;
@@ -76,6 +76,8 @@ namespace ZennoRia
     {
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
+      AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
+      Application.ThreadException += Application_ThreadException;
       // Fixing the culture to en-US keeps number and date parsing and formatting independent of
       // the user's regional settings, so values such as decimal points read the same on every
       // machine.
@@ -261,8 +263,10 @@ namespace ZennoRia
 
     public static string TempPath()
     {
-      // Result always ends with a backslash; if TEMP is not set, it is a lone backslash.
-      return System.Environment.GetEnvironmentVariable("TEMP") + @"\";
+      // Result always ends with a backslash; without TEMP (as under Mono) the system's temp
+      // folder is used.
+      string temp = System.Environment.GetEnvironmentVariable("TEMP");
+      return (string.IsNullOrEmpty(temp) ? Path.GetTempPath().TrimEnd('\\', '/') : temp) + @"\";
     }
 
     public static bool HASPOK()

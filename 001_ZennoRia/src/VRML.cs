@@ -138,7 +138,7 @@ namespace ZennoRia
         /// Only polylines are exported; other graphics are skipped. Unfilled ones become lines,
         /// filled ones solid extrusions.
         /// </summary>
-        public static string ExtrudeLayer(esgLayer Layer, float Thickness, bool CounterClockWise)
+        public static string ExtrudeLayer(esgLayer Layer, float Thickness, bool CounterClockWise = false)
         {
             StringBuilder g = new StringBuilder();
             foreach (esgGraphic e in Layer)

@@ -490,7 +490,7 @@ namespace ZennoRia
             this.cmdPieceType.MaximumSize = new System.Drawing.Size(200, 22);
             this.cmdPieceType.MinimumSize = new System.Drawing.Size(48, 22);
             this.cmdPieceType.Name = "cmdPieceType";
-            this.cmdPieceType.PieceType = ZennoRia.Controls.DropDown.PieceType.PieceTypeEnum.Plate;
+            this.cmdPieceType.PieceType = ZennoRia.PieceTypeEnum.Plate;
             this.cmdPieceType.ShowArrow = true;
             this.cmdPieceType.ShowDisabledBackground = true;
             this.cmdPieceType.Size = new System.Drawing.Size(48, 22);

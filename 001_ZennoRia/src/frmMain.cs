@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using ZennoRia.Controls.DropDown;
+using ZennoRia.Misc_Forms;
 using ZennoRia.Properties;
 using ZennoRia.Reporting;
 using ZennoRia.Utilities;

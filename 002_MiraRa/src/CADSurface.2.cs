@@ -507,10 +507,10 @@ namespace MiraRa
                 // compared with each other. The earlier copy is kept.
                 for (idx = 0; idx < layr.Count; idx++)
                 {
-                    if (ProgressInvoker != null)
+                    if (ProgressChanged != null)
                     {
                         // Progress is shown per layer, from 0 to 99.
-                        ProgressInvoker(idx * 100 / layr.Count);
+                        ProgressChanged(idx * 100 / layr.Count);
                     }
                     // The inner loop runs backwards, so RemoveAt does not shift indexes it has yet
                     // to visit, and the outer loop's count shrinks to match.
@@ -642,10 +642,10 @@ namespace MiraRa
             bool redlineChanged = false;
             foreach (esgGraphic redline in surface.Redlines.Selection)
             {
-                if (redline is SYTAREX.Geometry.IGeometryReset)
+                if (redline is IGeometryReset)
                 {
                     redlineChanged = true;
-                    (redline as SYTAREX.Geometry.IGeometryReset).Reset();
+                    (redline as IGeometryReset).Reset();
                 }
             }
             if (redlineChanged)
@@ -733,8 +733,8 @@ namespace MiraRa
 
         private void mnuMaterialSameAsPart_Click(object sender, EventArgs e)
         {
-            // This does nothing unless a PartChange handler is attached.
-            if (PartChange != null)
+            // This does nothing unless a GetPieceMaterialInfo handler is attached.
+            if (GetPieceMaterialInfo != null)
             {
                 material.LoadInfo(surface.GetPieceInfo());
                 material.UpdateGeometry();
@@ -852,7 +852,7 @@ namespace MiraRa
                     blnItemSelected = true;
                     foreach (esgGraphic graphic in selectedItems)
                     {
-                        if (graphic is SYTAREX.Geometry.IGeometryFill)
+                        if (graphic is IGeometryFill)
                         {
                             foundFillItem = true;
                             // Each loop stops at the first matching graphic, and only that graphic
@@ -865,7 +865,7 @@ namespace MiraRa
                     
                     foreach (esgGraphic graphic in selectedItems)
                     {
-                        if (graphic is SYTAREX.Geometry.IGeometryText)
+                        if (graphic is IGeometryText)
                         {
                             foundTextItem = true;
                             if (firstTextItem != null) break;
@@ -1038,9 +1038,9 @@ namespace MiraRa
         }
         private System.Drawing.Color GetTextColor(esgGraphic graphic)
         {
-            if (graphic is SYTAREX.Geometry.IGeometryText)
+            if (graphic is IGeometryText)
             {
-                return (graphic as SYTAREX.Geometry.IGeometryText).TextColor;
+                return (graphic as IGeometryText).TextColor;
             }
             else
             {
@@ -1050,9 +1050,9 @@ namespace MiraRa
 
         private float GetTextScale(esgGraphic graphic)
         {
-            if (graphic is SYTAREX.Geometry.IGeometryText)
+            if (graphic is IGeometryText)
             {
-                return (graphic as SYTAREX.Geometry.IGeometryText).TextScale;
+                return (graphic as IGeometryText).TextScale;
             }
             // Zero means the graphic is not text.
             return 0;
@@ -1160,9 +1160,9 @@ namespace MiraRa
             {
                 try
                 {
-                    if (redline is SYTAREX.Geometry.IGeometryText)
+                    if (redline is IGeometryText)
                     {
-                        (redline as SYTAREX.Geometry.IGeometryText).TextColor = textColor.Color;
+                        (redline as IGeometryText).TextColor = textColor.Color;
                     }
                 }
                 catch
@@ -1178,9 +1178,9 @@ namespace MiraRa
             {
                 try
                 {
-                    if (redline is SYTAREX.Geometry.IGeometryText)
+                    if (redline is IGeometryText)
                     {
-                        (redline as SYTAREX.Geometry.IGeometryText).TextScale = textSize.FontScale / TEXT_SCALE_FACTOR;
+                        (redline as IGeometryText).TextScale = textSize.FontScale / TEXT_SCALE_FACTOR;
                     }
                 }
                 catch

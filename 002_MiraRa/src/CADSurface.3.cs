@@ -137,22 +137,22 @@ namespace MiraRa
 
         internal string GetDimensionFormat(float Measurement)
         {
-            if (ae != null)
+            if (FormatDimension != null)
             {
-                return ae(this, Measurement);
+                return FormatDimension(this, Measurement);
             }
-            // With no ae set, the value uses two decimals and an "mm" suffix, for example 12.3
+            // With no FormatDimension set, the value uses two decimals and an "mm" suffix, for example 12.3
             // gives "12.30 mm". The decimal separator follows the current culture.
             return Measurement.ToString("0.00 mm");
         }
 
         internal string GetPolyDimensionFormat(double Length)
         {
-            if (af != null)
+            if (FormatPolyDimension != null)
             {
-                return af(this, Length);
+                return FormatPolyDimension(this, Length);
             }
-            // This is the same two-decimal "mm" fallback as GetDimensionFormat, used when af is
+            // This is the same two-decimal "mm" fallback as GetDimensionFormat, used when FormatPolyDimension is
             // not set.
             return Length.ToString("0.00 mm");
         }
@@ -246,7 +246,7 @@ namespace MiraRa
             ClearSelection();
             esgRegion extents = surface.LayerExtents;
             RenderSurface s = new RenderSurface();
-            s.FormatDimension += ae;
+            s.FormatDimension += FormatDimension;
             s.Size = surface.Size;
             s.Width = surface.Width;
             s.ShowRulers = false;
@@ -268,7 +268,7 @@ namespace MiraRa
             esgRegion extents = surface.LayerExtents;
 
             RenderSurface s = new RenderSurface();
-            s.FormatDimension += ae;
+            s.FormatDimension += FormatDimension;
             s.Size = Size;
             s.Width = Width;
             s.Height = Height;
@@ -781,8 +781,8 @@ namespace MiraRa
 
         private void surface_GeometryDoubleClick(esgGraphic Geometry)
         {
-            // Nothing is raised unless an is set.
-            if (an != null) an(Geometry);
+            // Nothing is raised unless GeometryDoubleClick is set.
+            if (GeometryDoubleClick != null) GeometryDoubleClick(Geometry);
         }
 
         protected override void OnResize(EventArgs e)

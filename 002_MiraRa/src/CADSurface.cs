@@ -245,10 +245,7 @@ namespace MiraRa {
             // Prints default to landscape with 50 margins on every side. PrintDocument margins are
             // in hundredths of an inch, so this is half an inch.
             this.PrintDocument.DefaultPageSettings.Landscape = true;
-            this.PrintDocument.DefaultPageSettings.Margins.Top = 50;
-            this.PrintDocument.DefaultPageSettings.Margins.Bottom = 50;
-            this.PrintDocument.DefaultPageSettings.Margins.Left = 50;
-            this.PrintDocument.DefaultPageSettings.Margins.Right = 50;
+            this.PrintDocument.DefaultPageSettings.Margins = new Margins(50, 50, 50, 50);
 
             // Edits made in the geometry inspector come back through this handler, so inspector
             // changes reach the drawing. The inspector is created with the field and is reused for
@@ -263,6 +260,7 @@ namespace MiraRa {
             // Wheel events reach this UserControl, not the child surface, so they are passed on to
             // let the surface zoom or scroll by its MouseWheelMode.
             this.MouseWheel += new MouseEventHandler(this.surface.MouseWheelEvent);
+            this.surface.GetPieceMaterialInfo += new GetMaterialInfoArgs(surface_GetPieceMaterialInfo);
 
             // This must follow the material creation above, since the menu hosts that same control
             // instance.
@@ -662,6 +660,15 @@ namespace MiraRa {
         internal void RaisePrompt(string Message) {
             if (this.Prompt != null) {
                 this.Prompt(Message);
+            }
+        }
+
+        /// <summary>
+        /// The surface's GetPieceInfo asks the host, which fills Info with the piece's material.
+        /// </summary>
+        private void surface_GetPieceMaterialInfo(object Sender, MaterialInfo Info) {
+            if (this.GetPieceMaterialInfo != null) {
+                this.GetPieceMaterialInfo(this, Info);
             }
         }
         #endregion

@@ -8,7 +8,29 @@ namespace MiraRa {
         public bool WrapSpectrum = true;
 
         public Color ValueColor(int Value) {
-            return Color.Black;
+            return ValueColor((float)Value);
+        }
+
+        /// <summary>
+        /// Amplitude colour: ValueMin is blue and ValueMax red, through cyan, green and yellow.
+        /// With WrapSpectrum a value past either end wraps round into the range, else it clamps.
+        /// </summary>
+        public Color ValueColor(float Value) {
+            float range = ValueMax - ValueMin;
+            float f = range > 0 ? (Value - ValueMin) / range : 0;
+            if (WrapSpectrum && (f < 0 || f > 1))
+                f = f - (float)System.Math.Floor(f);
+            f = System.Math.Max(0, System.Math.Min(1, f));
+            // Hue runs from 240 (blue) down to 0 (red) in four equal steps of 60.
+            float h = (1 - f) * 4;
+            int i = (int)System.Math.Min(3, System.Math.Floor(h));
+            int up = (int)((h - i) * 255);
+            switch (i) {
+                case 3: return Color.FromArgb(0, 255 - up, 255);
+                case 2: return Color.FromArgb(0, 255, up);
+                case 1: return Color.FromArgb(255 - up, 255, 0);
+                default: return Color.FromArgb(255, up, 0);
+            }
         }
 
         public static Color[] BlendColors(Color ColorStart, Color ColorEnd, int Steps) {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 using SYTAREX.Services;
 using SYTAREX.UI;
+using LineSide = MiraRa.RelativeSide;
 
 namespace MiraRa
 {
@@ -56,9 +57,9 @@ internal class esgArc3ptDimension : esgArc3pt, IGeometryText
 		{
 			this.Start,
 			this.End,
-			null,
-			null,
-			null
+			default,
+			default,
+			default
 		};
 		// Half the handle height is added so the bounds reach the outer handle, which sits at
 		// Height + HandleHeight / 2.

@@ -233,7 +233,9 @@ namespace MiraRa
             if (AreaRegion == null) return false;
             try
             {
-                return AreaRegion.IsVisible((Point)PointView);
+                // Mono's GraphicsPath.Widen leaves the path as it is, so the outline is also
+                // tested against the pen.
+                return AreaRegion.IsVisible((Point)PointView) || (AreaPath != null && AreaPath.IsOutlineVisible((Point)PointView, AreaPen));
             }
             catch
             {

@@ -2,7 +2,7 @@ namespace MiraRa
 {
     /// <summary>
     /// The trailing comments give each value. Reordering or inserting members changes the numbers
-    /// stored for tools.
+    /// stored for tools. None and Pointer are the arrow tool; Zoom is the window tool.
     /// </summary>
     public enum esgTools
     {
@@ -28,6 +28,9 @@ namespace MiraRa
         DrawCenterRectangle,//19
         DrawCompositPolyline,//20
         DrawCompositPolygon,//21
-        Move//22
+        Move,//22
+        None = Arrow,
+        Pointer = Arrow,
+        Zoom = Window
     }
 }

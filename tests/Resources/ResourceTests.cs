@@ -40,7 +40,7 @@ namespace Tests.Resources
         [Fact]
         public void ZennoRiaResourcesLoad()
         {
-            AssertAllLoad(typeof(ZennoRia.Properties.Resources), "ZennoRia.frmMain",
+            AssertAllLoad(typeof(global::ZennoRia.Properties.Resources), "ZennoRia.frmMain",
                 "ZennoRia.Controls.DropDown.ProbePicker", "ZennoRia.PA.PAProbeUIBox",
                 "ZennoRia.Reporting.ReportPreview");
         }
@@ -48,7 +48,7 @@ namespace Tests.Resources
         [Fact]
         public void MiraRaResourcesLoad()
         {
-            AssertAllLoad(typeof(MiraRa.Properties.Resources), "MiraRa.CADSurface");
+            AssertAllLoad(typeof(global::MiraRa.Properties.Resources), "MiraRa.CADSurface");
         }
 
         /// <summary>

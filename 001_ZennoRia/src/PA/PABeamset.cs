@@ -758,6 +758,7 @@ namespace ZennoRia.PA
 		}
 
 		protected List<PABeam> _beams;
+		protected List<PABeam> _lstBeamSummary { get { return _beams; } set { _beams = value; } }
 		public List<PABeam> Beams
 		{
 			get { return this._beams; }

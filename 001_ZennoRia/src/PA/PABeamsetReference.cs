@@ -189,9 +189,9 @@ namespace ZennoRia.PA
             if (GateShow == true)
                 TheBeamTree.EnableGateMarker(GateStart, GateLength, hasWedge, Program.Options.GateColor);
 
-            if (FocusType != FocusMarker.None)
+            if ((FocusMarker)FocusType != FocusMarker.None)
             {
-                TheBeamTree.EnableFocusMarker(FocusType, FocusLength, this._lineFocusReference, hasWedge, Program.Options.FocalPointColor);
+                TheBeamTree.EnableFocusMarker((FocusMarker)FocusType, FocusLength, this._lineFocusReference, hasWedge, Program.Options.FocalPointColor);
             }
 
             if (ShowCatch)
@@ -587,7 +587,7 @@ namespace ZennoRia.PA
             esgLayer exportLayer = new esgLayer("");
             RenderToLayer(exportLayer);
             // The 2D layer is extruded 1 unit deep for VRML export.
-            return (SYTAREX.Services.VRML.ExtrudeLayer(exportLayer, 1, false));
+            return (VRML.ExtrudeLayer(exportLayer, 1, false));
         }
     }
 }

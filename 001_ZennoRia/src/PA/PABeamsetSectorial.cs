@@ -227,9 +227,9 @@ namespace ZennoRia.PA
 
             if (ShowNearField) _beamTrees[index].EnableNearField(nf, Program.Options.NearFieldColor);
             if (GateShow) _beamTrees[index].EnableGateMarker(GateStart, GateLength, hasWedge, Program.Options.GateColor);
-            if (FocusType != FocusMarker.Off)
+            if ((FocusMarker)FocusType != FocusMarker.Off)
             {
-                var focusType = FocusType;
+                var focusType = (FocusMarker)FocusType;
                 _beamTrees[index].EnableFocusMarker(focusType, FocusLength, _lineFocusReference, hasWedge, Program.Options.FocalPointColor);
             }
         }

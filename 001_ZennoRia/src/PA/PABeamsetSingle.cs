@@ -385,9 +385,9 @@ namespace ZennoRia.PA
                 }
             }
             //focus point
-            if (FocusType != FocusMarker.None)
+            if ((FocusMarker)FocusType != FocusMarker.None)
             {
-                FocusMarker ft = FocusType;
+                FocusMarker ft = (FocusMarker)FocusType;
                 MainBeam.EnableFocusMarker(ft, FocusLength, _lineFocusReference, ShowReflected, Program.Options.FocalPointColor);
             }
 
@@ -519,7 +519,7 @@ namespace ZennoRia.PA
             // Older files without these attributes fall back to reflecting the gate and a usage of
             // None.
             GateReflect = node.GetAttributeBool("GateReflect", true);
-            UsageLabel = node.GetAttribute("Usage", "None");
+            UsageLabel = sytarexXML.GetAttribute(node, "Usage", "None");
         }
 
         public override string BuildVRML()

@@ -316,10 +316,10 @@ namespace ZennoRia.PA
 				_beamTrees[index].EnableGateMarker(GateStart, GateLength, hasWedge, Program.Options.GateColor);
 			}
 
-			if (FocusType != FocusMarker.NoFocusMarker)
+			if ((FocusMarker)FocusType != FocusMarker.NoFocusMarker)
 			{
 				// Render the focus marker
-				var markerToUse1 = FocusType;
+				var markerToUse1 = (FocusMarker)FocusType;
 				_beamTrees[index].EnableFocusMarker(markerToUse1, FocusLength, _lineFocusReference,
 													hasWedge, Program.Options.FocalPointColor);
 			}

@@ -561,7 +561,8 @@ namespace ZennoRia.PA
     {
       if (apply)
       {
-        if (HasWedge)
+        // Only a grooved, angled wedge has a damper (see ConstructDamper).
+        if (HasWedge && Wedge.DampingGrooveDepth > 0 && Wedge.Angle > 0)
         {
           esgPolygon d = Wedge.ConstructDamper();
           // #1 is the segment on the bottom of the

@@ -258,7 +258,7 @@ namespace ZennoRia.PA
             esgText Txt = new esgText(Program.Options.LabelTextColor, FrontPoint.X, FrontPoint.Y, PartNumber, Alignment, Probe.BaseAngle * Probe.Flip - 90, 0.6f);
             Layer.Add(Txt);
         }
-        public void AddWedgeDimensionsTopView(esgLayer Layer, WedgeLabelEnum Options)
+        public void AddWedgeDimensionsTopView(esgLayer Layer, WedgeLabelEnum Options = WedgeLabelEnum.Measurents)
         {
             // Offsets are signed by Flip so the dimensions sit on the same side of the wedge when
             // the probe is flipped.
@@ -266,7 +266,7 @@ namespace ZennoRia.PA
             Common.AddStandardDimension(Layer, new esgPoint(BackPosition, Probe.SidePosition + (Width / 2)), new esgPoint(BackPosition, Probe.SidePosition - (Width / 2)), -3 * Probe.Flip, 0.5f);
         }
 
-        public void AddWedgeDimensionsToLayer(esgLayer Layer, WedgeLabelEnum Options)
+        public void AddWedgeDimensionsToLayer(esgLayer Layer, WedgeLabelEnum Options = WedgeLabelEnum.Measurents)
         {
             esgDimension D = Common.AddStandardDimension(Layer, this.PointZTop, this.PointZBottom, 3 * Probe.Flip,0.8f);
             if ((Options & WedgeLabelEnum.Labels) == 

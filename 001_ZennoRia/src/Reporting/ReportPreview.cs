@@ -8,6 +8,7 @@ using System.Drawing.Printing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using MiraRa;
+using MiraRa.Geometry;
 using System.Drawing.Extended;
 using SYTAREX.Services;
 using System.Diagnostics;

@@ -128,6 +128,14 @@ namespace MiraRa.Geometry
             }
         }
 
+        /// <summary>
+        /// Writes the image to FileName as a PNG.
+        /// </summary>
+        public void FileSave(string FileName)
+        {
+            Image.Save(FileName, format);
+        }
+
         public CompressedImage Clone()
         {
             CompressedImage theNew = new CompressedImage();

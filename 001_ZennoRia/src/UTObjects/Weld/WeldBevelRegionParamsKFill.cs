@@ -32,6 +32,7 @@ namespace ZennoRia.UTObjects.Weld
             valLowerHeight.Text = StaticLocalization.GetLocalizedString("$1547 Lower Height");
             valLowerAngle.Text = StaticLocalization.GetLocalizedString("$1548 Lower Angle");
             chkMirror.Text = StaticLocalization.GetLocalizedString("$1549 Mirror");
+            CopyObjectToControls((WeldBevelRegionKFill)Region);
         }
 
         private void InitializeComponent()

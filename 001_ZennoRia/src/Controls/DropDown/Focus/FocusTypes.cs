@@ -1,3 +1,4 @@
+global using Focus = ZennoRia.Controls.DropDown.Focus;
 namespace ZennoRia.Controls.DropDown.Focus
 {
 

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using MiraRa;
+using Xunit;
+using ZennoRia;
+using ZennoRia.PA;
+using ZennoRia.UTObjects;
+using ZennoRia.UTObjects.Base;
+
+namespace Tests.ZennoRia.Main
+{
+    using Piece = global::ZennoRia.Piece;
+
+    /// <summary>
+    /// The main window's workspace: saved and opened again, undone and redone, and opened from
+    /// the command line at start. One class, so that the tests (which share Program's statics)
+    /// run one after another.
+    /// </summary>
+    public class MainWindowTests : IDisposable
+    {
+        private readonly frmMain form;
+        private readonly string file = Path.Combine(Path.GetTempPath(), "MainWindowTests-" + Guid.NewGuid().ToString("N") + ".ebwk");
+
+        /// <summary>The program's services as Program.Main sets them up, and a new workspace.</summary>
+        public MainWindowTests()
+        {
+            Program.Options = new frmOptions();
+            Program.Piece = new Piece();
+            Program.DrawingInfo = new WorkspaceInformation();
+            Program.srvRayTrace = new esgRayTrace();
+            Program.srvBeam = new UTBeam();
+            Program.srvTableLookup = new utTableLookup();
+            Program.colTransducerFaces = new List<esgLine>();
+            form = new frmMain();
+            Program.MainForm = form;
+            form.cmdFileNewWorkspace_Click(null, null);
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            File.Delete(file);
+        }
+
+        /// <summary>A new PA probe with a linear beamset, its parameter form open when ShowProperties.</summary>
+        private PAProbeUIBox AddProbeWithBeamset(bool ShowProperties = false)
+        {
+            PAProbeUIBox box = new PAProbeUIBox();
+            form.AddProbe(box, null);
+            box.AddBeamsetToProbe(new PABeamsetLinear(Program.Piece, box.Probe), ShowProperties);
+            return box;
+        }
+
+        [Fact]
+        public void SavedWorkspaceOpensWithPieceProbesBeamsetsAndRedlines()
+        {
+            Program.Piece.PieceMode = PieceTypeEnum.IDOD;
+            Program.Piece.OD = 400;
+            PAProbeUIBox box = AddProbeWithBeamset();
+            box.Probe.FrontPosition = -42;
+            form.RedlinesSideView.CurrentLayer.Add(new esgLine(new esgPoint(0, 0), new esgPoint(10, 10)));
+            form.RedlinesTopView.CurrentLayer.Add(new esgLine(new esgPoint(0, 0), new esgPoint(0, 20)));
+            form.WorkspaceSave(file);
+
+            form.cmdFileNewWorkspace_Click(null, null);
+            Assert.Empty(form.mcolProbes);
+            Assert.Empty(form.RedlinesSideView.Graphics);
+
+            Assert.True(form.WorkspaceOpen(file));
+            Assert.Equal(PieceTypeEnum.IDOD, Program.Piece.PieceMode);
+            Assert.Equal(400, Program.Piece.OD);
+            PAProbeUIBox loaded = Assert.IsType<PAProbeUIBox>(Assert.Single(form.mcolProbes));
+            Assert.Equal(-42, loaded.Probe.FrontPosition);
+            Assert.IsType<PABeamsetLinear>(Assert.Single(loaded.Probe.Beamsets).BeamsetPA);
+            Assert.IsType<esgLine>(Assert.Single(form.RedlinesSideView.Graphics));
+            Assert.IsType<esgLine>(Assert.Single(form.RedlinesTopView.Graphics));
+            Assert.False(form._blnChanged);
+        }
+
+        /// <summary>
+        /// Undoing takes the probe box down, which closes its beamset's form: that takes no
+        /// snapshot, so the steps undone can still be redone.
+        /// </summary>
+        [Fact]
+        public void TwoStepsUndoneAndRedone()
+        {
+            AddProbeWithBeamset(true);
+            form.UndoSnapshot("Add PA Probe");
+            Program.Piece.PieceMode = PieceTypeEnum.IDOD;
+            form.UndoSnapshot("Change Piece to IDOD");
+            Assert.Equal(3, Program.srvUndo.UndoCount);
+            Assert.Equal("Change Piece to IDOD", Program.srvUndo.UndoCaption);
+            Assert.Equal("Add PA Probe", Program.srvUndo.UndoItem(2));
+
+            form.PerformUndo(2);
+            Assert.Empty(form.mcolProbes);
+            Assert.Equal(PieceTypeEnum.Plate, Program.Piece.PieceMode);
+            Assert.Equal(1, Program.srvUndo.UndoCount);
+            Assert.Equal(3, Program.srvUndo.RedoCount);
+            Assert.Equal("Add PA Probe", Program.srvUndo.RedoCaption);
+
+            form.PerformRedo(2);
+            Assert.Single(Assert.IsType<PAProbeUIBox>(Assert.Single(form.mcolProbes)).Probe.Beamsets);
+            Assert.Equal(PieceTypeEnum.IDOD, Program.Piece.PieceMode);
+            Assert.Equal(1, Program.srvUndo.RedoCount);
+        }
+
+        /// <summary>
+        /// A workspace named on the command line is opened at start, unchanged, and becomes the
+        /// last workspace opened.
+        /// </summary>
+        [Fact]
+        public void StartWithAPathOpensThatWorkspace()
+        {
+            Program.Piece.Thickness = 25;
+            form.WorkspaceSave(file);
+            form.cmdFileNewWorkspace_Click(null, null);
+
+            typeof(Program).GetMethod("DoStartupActivities", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { new string[] { file } });
+            Assert.Equal(25, Program.Piece.Thickness);
+            Assert.Equal(Path.GetFullPath(file), form.mstrFileName);
+            Assert.False(form._blnChanged);
+            Assert.Equal(Path.GetFullPath(file), SYTAREX.Services.sytarexRegistry.AppSetting.Load("LastOpenWorkspace"));
+        }
+    }
+}
