@@ -274,7 +274,7 @@ namespace ZennoRia
             return button;
         }
 
-        private SpinSlider NewSlider(string Name, string Caption, int Top, float Min, float Max)
+        private SpinSlider NewSlider(string Name, string Caption, int Top, float Min, float Max, SYTAREX.UI.UnitModes UnitMode, string UnitLabel)
         {
             SpinSlider slider = new SpinSlider();
             slider.Name = Name;
@@ -287,6 +287,8 @@ namespace ZennoRia
             slider.Min = Min;
             slider.Max = Max;
             slider.OverrideMax = true;
+            slider.UnitMode = UnitMode;
+            slider.UnitLabel = UnitLabel;
             slider.Location = new Point(4, Top);
             slider.Size = new Size(298, 15);
             slider.Changed += new EventHandler(Placement_Changed);
@@ -334,10 +336,10 @@ namespace ZennoRia
             cmdProbeMore.Size = new Size(32, 22);
             Controls.Add(cmdProbeMore);
 
-            valFrontPosition = NewSlider("valFrontPosition", "$2100 Position", 53, -200, 200);
-            valFrontY = NewSlider("valFrontY", "$2101 Height", 70, 0, 100);
-            valTopPosition = NewSlider("valTopPosition", "$2102 Side Position", 70, -200, 200);
-            valAngleOffset = NewSlider("valAngleOffset", "$2103 Offset Angle", 87, -45, 45);
+            valFrontPosition = NewSlider("valFrontPosition", "$2100 Position", 53, -200, 200, SYTAREX.UI.UnitModes.Length, "mm");
+            valFrontY = NewSlider("valFrontY", "$2101 Height", 70, 0, 100, SYTAREX.UI.UnitModes.Length, "mm");
+            valTopPosition = NewSlider("valTopPosition", "$2102 Side Position", 70, -200, 200, SYTAREX.UI.UnitModes.Length, "mm");
+            valAngleOffset = NewSlider("valAngleOffset", "$2103 Offset Angle", 87, -45, 45, SYTAREX.UI.UnitModes.Angle, "°");
             valTopPosition.Visible = false;
 
             infoTip = new InfoTip();

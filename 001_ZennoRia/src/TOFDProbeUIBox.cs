@@ -20,6 +20,7 @@ namespace ZennoRia
             valPCS = new ValueLabel();
             valPCS.Name = "valPCS";
             valPCS.Text = SYTAREX.UI.Services.StaticLocalization.GetLocalizedString("$2222 PCS");
+            valPCS.Font = new Font("Tahoma", 8.25F);
             valPCS.EditBox = false;
             valPCS.ShowButtons = false;
             valPCS.Style = SpinLabel.Styles.Flat;
@@ -29,8 +30,8 @@ namespace ZennoRia
             valPCS.UnitLabel = "mm";
             valPCS.SpinWidth = 40;
             valPCS.UnitWidth = 24;
-            valPCS.Location = new Point(222, 32);
-            valPCS.Size = new Size(80, 15);
+            valPCS.Location = new Point(200, 32);
+            valPCS.Size = new Size(102, 15);
             Controls.Add(valPCS);
             valPCS.BringToFront();
             FillGradientStart = Color.FromArgb(246, 226, 206);

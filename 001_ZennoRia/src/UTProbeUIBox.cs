@@ -331,7 +331,8 @@ namespace ZennoRia
 
             valRefractedAngle = new ValueLabel();
             valRefractedAngle.Name = "valRefractedAngle";
-            valRefractedAngle.Text = "$1079 Refracted Angle";
+            valRefractedAngle.Text = "$2223 Angle";
+            valRefractedAngle.Font = new Font("Tahoma", 8.25F);
             valRefractedAngle.EditBox = false;
             valRefractedAngle.ShowButtons = false;
             valRefractedAngle.Style = SpinLabel.Styles.Flat;
@@ -343,7 +344,8 @@ namespace ZennoRia
             valRefractedAngle.SpinWidth = 40;
             valRefractedAngle.UnitWidth = 14;
             valRefractedAngle.Location = new Point(78, 32);
-            valRefractedAngle.Size = new Size(142, 15);
+            valRefractedAngle.Size = new Size(120, 15);
+            toolTips.SetToolTip(valRefractedAngle, "$1079 Refracted Angle");
 
             Controls.AddRange(new Control[] { cmdMirror, cmdPin, cmdBeam, valRefractedAngle });
             cmdProperties.Click += new EventHandler(cmdProbeOptions_Click);

@@ -44,7 +44,9 @@ namespace ZennoRia
             sytarexXML.AddAttribute(node, "InstrumentSerialNumber", InstrumentSerialNumber);
             sytarexXML.AddAttribute(node, "InstrumentPAChannels", InstrumentPAChannels);
             sytarexXML.AddAttribute(node, "InstrumentLawChannels", InstrumentLawChannels);
-            sytarexXML.AddElement(node, "CompanyLogo").InnerText = CompanyLogo.Base64;
+            string logo = CompanyLogo.Base64;
+            if (logo.Length > 0)
+                sytarexXML.AddElement(node, "CompanyLogo").InnerText = logo;
             return node;
         }
 
@@ -64,7 +66,7 @@ namespace ZennoRia
             InstrumentLawChannels = sytarexXML.GetAttributeInt(node, "InstrumentLawChannels", 32);
             CompanyLogo = new CompressedImage();
             XmlElement logo = sytarexXML.FindNode(node, "CompanyLogo");
-            if (logo != null && logo.InnerText.Length > 0)
+            if (logo != null)
                 CompanyLogo.Base64 = logo.InnerText;
         }
     }

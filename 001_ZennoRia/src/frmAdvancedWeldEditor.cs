@@ -293,6 +293,15 @@ namespace ZennoRia
 
         #endregion
 
+        /// <summary>
+        /// The drawing is fitted again once the preview has its size.
+        /// </summary>
+        private void preview_SizeChanged(object sender, EventArgs e)
+        {
+            if (preview.Visible)
+                Redraw();
+        }
+
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing)
@@ -345,6 +354,8 @@ namespace ZennoRia
             preview.ShowAlignmentMarker = false;
             preview.Pad = 5;
             preview.FormatDimension += renderPreview_FormatDimension;
+            preview.SizeChanged += preview_SizeChanged;
+            preview.VisibleChanged += preview_SizeChanged;
 
             Controls.Add(preview);
             Controls.Add(pnlRegions);

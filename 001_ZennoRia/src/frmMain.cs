@@ -149,6 +149,8 @@ namespace ZennoRia
 
 		private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			// Mono's Application.Exit (below) raises FormClosing again: that second call has nothing to do.
+			if (_blnExiting) return;
 			// Save any existing unsaved data
 			if (!SaveChanges())
 			{
@@ -170,6 +172,7 @@ namespace ZennoRia
 			sytarexRegistry.AppSetting.SaveBool("SnapOrtho", CadSurface.SnapOrtho);
 			sytarexRegistry.AppSetting.SaveBool("SnapAlign", CadSurface.SnapAlign);
 			sytarexRegistry.AppSetting.SaveBool("SnapPoint", CadSurface.SnapPoint);
+			_blnExiting = true;
 			Application.Exit();
 		}
 

@@ -37,6 +37,9 @@ namespace ZennoRia
         /// </summary>
         private bool _blnUndoSuspended = false;
 
+        /// <summary>Set once the window has saved its settings on closing and the program exits.</summary>
+        private bool _blnExiting = false;
+
         /// <summary>The piece and the probes as last drawn in the main window's view.</summary>
         private esgLayer layerPiece = new esgLayer("Piece");
         private esgLayer layerProbe = new esgLayer("Probes");

@@ -173,7 +173,7 @@ namespace ZennoRia
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             Padding = new Padding(8);
-            ClientSize = new Size(400, 250);
+            ClientSize = new Size(400, 205);
             Name = "frmPieceEditor";
             Load += frmPieceEditor_Load;
             ResumeLayout(false);

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using SYTAREX.UI.Services;
 
 namespace SYTAREX.UI.Plastic
 {
@@ -9,7 +10,7 @@ namespace SYTAREX.UI.Plastic
     /// A large choice button, as in a picker drop-down: the image at the left, then a bold caption
     /// and a wrapped description. It lights up under the mouse and stays lit while Checked.
     /// </summary>
-    public class DescriptionButton : Button
+    public class DescriptionButton : Button, ILocalize
     {
         /// <summary>Where the caption sits against the description.</summary>
         public enum CaptionPositions
@@ -178,6 +179,13 @@ namespace SYTAREX.UI.Plastic
                 if (description.Width > 0 && description.Height > 0)
                     TextRenderer.DrawText(g, _description, Font, description, color, wrap);
             }
+        }
+
+        /// <summary>Both the caption and the description carry localization ids.</summary>
+        public void Localize(sytarexLocalization Service)
+        {
+            Text = Service.GetLocalizedString(Text);
+            Description = Service.GetLocalizedString(Description);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using SYTAREX.UI.Services;
 
 namespace SYTAREX.UI.Plastic.Gallery
 {
@@ -36,7 +37,7 @@ namespace SYTAREX.UI.Plastic.Gallery
         /// <summary>Adds an item under the others and returns it (to set its BackColor, say).</summary>
         public GalleryItem AddItem(string Code, string Caption, string Description, Image Image, bool Large)
         {
-            GalleryItem item = new GalleryItem(Code, Caption, Description, Image, Large);
+            GalleryItem item = new GalleryItem(Code, StaticLocalization.GetLocalizedString(Caption), StaticLocalization.GetLocalizedString(Description), Image, Large);
             item.Location = new Point(2, _items.Height);
             item.Click += Item_Click;
             _items.Controls.Add(item);
