@@ -29,6 +29,7 @@ namespace SYTAREX.Services
             public static void Save(string Name, string Value)
             {
                 Registry.SetValue(SettingsPath, Name, Value ?? "");
+                Flush(SettingsPath);
             }
 
             public static bool LoadBool(string Name, bool Default = false)
@@ -62,6 +63,7 @@ namespace SYTAREX.Services
                 string value = string.Format(CultureInfo.InvariantCulture, "{0};{1};{2};{3};{4}",
                     bounds.X, bounds.Y, bounds.Width, bounds.Height, Form.WindowState == FormWindowState.Maximized ? 1 : 0);
                 Registry.SetValue(FormPath(Form), "Bounds", value);
+                Flush(FormPath(Form));
             }
 
             /// <summary>Puts the form where it was saved; false when nothing was saved for it.</summary>
@@ -100,6 +102,18 @@ namespace SYTAREX.Services
                 {
                     Form.Location = new Point(area.Left + (area.Width - Form.Width) / 2, area.Top + (area.Height - Form.Height) / 2);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Writes a key of HKEY_LOCAL_MACHINE out at once, as Windows does: Mono's registry keeps
+        /// changes in memory for some seconds and loses them when the program then ends abnormally.
+        /// </summary>
+        private static void Flush(string KeyPath)
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(KeyPath.Substring(KeyPath.IndexOf('\\') + 1)))
+            {
+                if (key != null) key.Flush();
             }
         }
 

@@ -17,8 +17,8 @@ namespace Tests.ZennoRia.Probes
     using Program = global::ZennoRia.Program;
 
     /// <summary>
-    /// Beams of probes on an 20 mm steel plate whose weld lies well away from them (or is passed
-    /// through, as the beamsets ignore it by default).
+    /// Probes and beams on a 20 mm steel plate whose weld the beams pass through (the beamsets
+    /// ignore the weld bevel by default).
     /// </summary>
     public class ProbeTests
     {

@@ -43,9 +43,10 @@ namespace ZennoRia.PA
 			toolStrip = new ToolStrip();
 			toolStrip.Name = "toolStrip";
 			toolStrip.GripStyle = ToolStripGripStyle.Hidden;
-			cmdVisible = NewButton("cmdVisible", "$2120 Visible");
+			toolStrip.Font = new Font("Tahoma", 8.25F);
+			cmdVisible = NewButton("cmdVisible", "$2120 Show");
 			cmdVisible.CheckOnClick = true;
-			cmdSolve = NewButton("cmdSolve", "$2181 Solve Zones");
+			cmdSolve = NewButton("cmdSolve", "$2181 Solve");
 			cmdAdd = NewButton("cmdAdd", "$2182 Add");
 			cmdDelete = NewButton("cmdDelete", "$2183 Delete");
 			cmdUp = NewButton("cmdUp", "$2184 Up");

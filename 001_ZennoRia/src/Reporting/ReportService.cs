@@ -171,9 +171,9 @@ namespace ZennoRia.Reporting
         }
 
         /// <summary>
-        /// Path.GetTempPath already ends with a separator, so the result contains a doubled
-        /// backslash, which Windows accepts.
+        /// The logo file in the temp folder. Path.GetTempPath already ends with a separator, and a
+        /// backslash added to it would end up in the file name where Image.Save writes it (Mono).
         /// </summary>
-        public static string CompanyLogoPath { get { return string.Format("{0}\\{1}", Path.GetTempPath(), "CompanyLogo.png"); } }
+        public static string CompanyLogoPath { get { return Path.Combine(Path.GetTempPath(), "CompanyLogo.png"); } }
     }
 }
