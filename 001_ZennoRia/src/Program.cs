@@ -263,10 +263,10 @@ namespace ZennoRia
 
     public static string TempPath()
     {
-      // Result always ends with a backslash; without TEMP (as under Mono) the system's temp
-      // folder is used.
+      // Result always ends with a folder separator; without TEMP (as under Mono) the system's
+      // temp folder is used.
       string temp = System.Environment.GetEnvironmentVariable("TEMP");
-      return (string.IsNullOrEmpty(temp) ? Path.GetTempPath().TrimEnd('\\', '/') : temp) + @"\";
+      return string.IsNullOrEmpty(temp) ? Path.GetTempPath() : temp + @"\";
     }
 
     public static bool HASPOK()

@@ -40,30 +40,9 @@ namespace ZennoRia.Misc_Forms
             SwapXY = NewCheckBox("$2306 Swap X and Y", 60, false);
             SimplifiedGeometry = NewCheckBox("$2307 Simplified geometry (lines and arcs)", 84, false);
 
-            Button cmdOK = new Button();
-            cmdOK.Text = "OK";
-            cmdOK.DialogResult = DialogResult.OK;
-            cmdOK.Location = new Point(112, 116);
-            cmdOK.Size = new Size(75, 23);
-            Button cmdCancel = new Button();
-            cmdCancel.Text = "$2308 Cancel";
-            cmdCancel.DialogResult = DialogResult.Cancel;
-            cmdCancel.Location = new Point(193, 116);
-            cmdCancel.Size = new Size(75, 23);
-            Controls.Add(cmdOK);
-            Controls.Add(cmdCancel);
-
-            AcceptButton = cmdOK;
-            CancelButton = cmdCancel;
-            Text = "$2309 Export DXF";
-            Font = new Font("Tahoma", 8.25F);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(280, 151);
-            Name = "frmExportDXF";
+            Button cmdOK = DialogLayout.AddButton(this, "OK", 112, 116, DialogResult.OK);
+            Button cmdCancel = DialogLayout.AddButton(this, "$2308 Cancel", 193, 116, DialogResult.Cancel);
+            DialogLayout.SetupDialog(this, "$2309 Export DXF", 280, 151, cmdOK, cmdCancel);
             ResumeLayout(false);
         }
     }

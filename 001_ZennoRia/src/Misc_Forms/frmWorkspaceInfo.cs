@@ -144,16 +144,6 @@ namespace ZennoRia.Misc_Forms
             return box;
         }
 
-        private Button NewButton(Control Parent, string Caption, int Left, int Top)
-        {
-            Button button = new Button();
-            button.Text = Caption;
-            button.Location = new Point(Left, Top);
-            button.Size = new Size(75, 23);
-            Parent.Controls.Add(button);
-            return button;
-        }
-
         private void InitializeComponent()
         {
             tabs = new TabControl();
@@ -184,8 +174,8 @@ namespace ZennoRia.Misc_Forms
             picLogo.BorderStyle = BorderStyle.FixedSingle;
             picLogo.SizeMode = PictureBoxSizeMode.Zoom;
             tabDocument.Controls.Add(picLogo);
-            NewButton(tabDocument, "$2321 Load...", 295, 260).Click += cmdLogoLoad_Click;
-            NewButton(tabDocument, "$2322 Clear", 295, 289).Click += cmdLogoClear_Click;
+            DialogLayout.AddButton(tabDocument, "$2321 Load...", 295, 260, DialogResult.None).Click += cmdLogoLoad_Click;
+            DialogLayout.AddButton(tabDocument, "$2322 Clear", 295, 289, DialogResult.None).Click += cmdLogoClear_Click;
 
             txtInstrumentName = NewField(tabInstrument, "$2323 Instrument", 10);
             txtInstrumentSerialNumber = NewField(tabInstrument, "$2324 Serial number", 36);
@@ -197,24 +187,12 @@ namespace ZennoRia.Misc_Forms
             tabs.Location = new Point(8, 8);
             tabs.Size = new Size(392, 356);
 
-            Button cmdOK = NewButton(this, "OK", 244, 372);
-            cmdOK.DialogResult = DialogResult.OK;
+            Button cmdOK = DialogLayout.AddButton(this, "OK", 244, 372, DialogResult.OK);
             cmdOK.Click += cmdOK_Click;
-            Button cmdCancel = NewButton(this, "$2308 Cancel", 325, 372);
-            cmdCancel.DialogResult = DialogResult.Cancel;
+            Button cmdCancel = DialogLayout.AddButton(this, "$2308 Cancel", 325, 372, DialogResult.Cancel);
 
             Controls.Add(tabs);
-            AcceptButton = cmdOK;
-            CancelButton = cmdCancel;
-            Text = "$2327 Document Info";
-            Font = new Font("Tahoma", 8.25F);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(408, 404);
-            Name = "frmWorkspaceInfo";
+            DialogLayout.SetupDialog(this, "$2327 Document Info", 408, 404, cmdOK, cmdCancel);
             ResumeLayout(false);
         }
     }

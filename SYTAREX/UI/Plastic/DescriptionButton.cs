@@ -126,12 +126,11 @@ namespace SYTAREX.UI.Plastic
                 bool lit = Enabled && (_hot || _pressed || _checked);
                 if (lit && _hilightStyle == DescriptionButtonHilightStyle.Custom)
                 {
-                    Color top = _pressed ? PlasticPaint.PressedBegin : _checked ? PlasticPaint.CheckedBegin : PlasticPaint.HotBegin;
-                    Color bottom = _pressed ? PlasticPaint.PressedEnd : _checked ? PlasticPaint.CheckedEnd : PlasticPaint.HotEnd;
+                    Color top, bottom, border;
+                    PlasticPaint.StateColors(_pressed, _checked, out top, out bottom, out border);
                     PlasticPaint.FillGradient(g, path, face, top, bottom);
                     PlasticPaint.Gloss(g, path, face);
-                    using (Pen pen = new Pen(_pressed ? PlasticPaint.PressedBorder : _checked ? PlasticPaint.CheckedBorder : PlasticPaint.HotBorder))
-                        g.DrawPath(pen, path);
+                    using (Pen pen = new Pen(border)) g.DrawPath(pen, path);
                 }
                 else if (lit)
                 {

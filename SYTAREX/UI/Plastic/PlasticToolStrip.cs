@@ -48,13 +48,7 @@ namespace SYTAREX.UI.Plastic
         public OfficeRendererStyles OfficeRendererStyle
         {
             get { return _officeRendererStyle; }
-            set
-            {
-                _officeRendererStyle = value;
-                ToolStripRenderer renderer = PlasticToolStripRenderer.ForStyle(value);
-                if (renderer == null) RenderMode = ToolStripRenderMode.ManagerRenderMode;
-                else Renderer = renderer;
-            }
+            set { _officeRendererStyle = value; PlasticToolStripRenderer.ApplyStyle(this, value); }
         }
 
         /// <summary>Switches the strip's font to the installed font with the widest Unicode coverage.</summary>

@@ -98,10 +98,11 @@ namespace SYTAREX.UI.Plastic
 
         #region Shared by the Plastic strips
 
-        /// <summary>A renderer for a strip's OfficeRendererStyle; null for Default (the manager's renderer).</summary>
-        internal static ToolStripRenderer ForStyle(OfficeRendererStyles Style)
+        /// <summary>Sets a strip's OfficeRendererStyle: a Plastic renderer of its own, or for Default the manager's renderer.</summary>
+        internal static void ApplyStyle(ToolStrip Strip, OfficeRendererStyles Style)
         {
-            return Style == OfficeRendererStyles.Default ? null : new PlasticToolStripRenderer(Style);
+            if (Style == OfficeRendererStyles.Default) Strip.RenderMode = ToolStripRenderMode.ManagerRenderMode;
+            else Strip.Renderer = new PlasticToolStripRenderer(Style);
         }
 
         /// <summary>

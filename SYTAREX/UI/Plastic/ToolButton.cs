@@ -456,8 +456,6 @@ namespace SYTAREX.UI.Plastic
                 switch (style)
                 {
                     case ToolButtonBackground.Normal:
-                        PlasticPaint.FillGradient(g, path, face, Color.White, back);
-                        break;
                     case ToolButtonBackground.ColorGradiant:
                         PlasticPaint.FillGradient(g, path, face, Color.White, back);
                         break;
@@ -478,18 +476,8 @@ namespace SYTAREX.UI.Plastic
                 bottom = pressed ? Color.FromArgb(92, 92, 92) : isChecked ? Color.FromArgb(44, 44, 44) : Color.FromArgb(76, 76, 76);
                 border = Color.FromArgb(32, 32, 32);
             }
-            else if (pressed || (isChecked && _buttonStyle == ToolButtonStyle.Toggle))
-            {
-                top = PlasticPaint.PressedBegin; bottom = PlasticPaint.PressedEnd; border = PlasticPaint.PressedBorder;
-            }
-            else if (isChecked)
-            {
-                top = PlasticPaint.CheckedBegin; bottom = PlasticPaint.CheckedEnd; border = PlasticPaint.CheckedBorder;
-            }
             else
-            {
-                top = PlasticPaint.HotBegin; bottom = PlasticPaint.HotEnd; border = PlasticPaint.HotBorder;
-            }
+                PlasticPaint.StateColors(pressed || (isChecked && _buttonStyle == ToolButtonStyle.Toggle), isChecked, out top, out bottom, out border);
 
             switch (style)
             {

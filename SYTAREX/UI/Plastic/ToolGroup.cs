@@ -169,11 +169,8 @@ namespace SYTAREX.UI.Plastic
                 if (_showCaption && CaptionBounds.Height > 0)
                 {
                     Rectangle caption = CaptionBounds;
-                    Region clip = g.Clip;
-                    g.SetClip(path, CombineMode.Intersect);
                     using (SolidBrush band = new SolidBrush(Color.FromArgb(_style == ToolGroupStyles.Large ? 90 : 28, _borderColor)))
-                        g.FillRectangle(band, caption);
-                    g.Clip = clip;
+                        PlasticPaint.FillInside(g, path, band, caption);
                     PaintCaption(g, caption);
                 }
                 using (Pen pen = new Pen(_borderColor)) g.DrawPath(pen, path);
