@@ -158,10 +158,10 @@ namespace MiraRa
 
         /// <summary>
         /// Writes the layers' shapes as the ENTITIES section of a DXF file. Shapes with a DXF
-        /// writer (IDXF) use it; polylines and polygons are written as POLYLINE entities, or with
-        /// Simplified as one LINE or ARC per segment; group members are written one by one; any
-        /// other shape as the lines it gives (Lines). SwapXY exchanges X and Y throughout (a
-        /// mirror about the line X = Y).
+        /// writer (IDXF) use it; polylines, polygons and a beam's traced path are written as
+        /// POLYLINE entities, or with Simplified as one LINE or ARC per segment; group members are
+        /// written one by one; any other shape as the lines it gives (Lines). SwapXY exchanges X
+        /// and Y throughout (a mirror about the line X = Y).
         /// </summary>
         public static void Export(string FileName, List<esgLayer> Layers, bool SwapXY, bool Simplified)
         {
@@ -205,6 +205,10 @@ namespace MiraRa
             {
                 foreach (esgGraphic Member in ((esgGroup)Graphic).Graphics)
                     ExportGraphic(Buffer, Member, Simplified);
+            }
+            else if (Graphic is BeamTree)
+            {
+                ExportPolyline(Buffer, ((BeamTree)Graphic).GetBeamPath().Points, Simplified);
             }
             else if (Graphic is IDXF)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using SYTAREX.Services;
@@ -166,6 +167,13 @@ namespace MiraRa
         public override esgLine[] Lines()
         {
             return new esgLine[0];
+        }
+
+        /// <summary>
+        /// A note, not geometry: nothing goes to DXF (as esgAngle and esgCallOut).
+        /// </summary>
+        public override void DxfExport(StringBuilder Buffer)
+        {
         }
 
         public override string Readout(IFormatReadout Formatter)

@@ -99,10 +99,16 @@ namespace Tests.MiraRa.Dxf
         public void Export_ThenImport_GivesTheSameGeometry()
         {
             string FileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".dxf");
-            DXF.Export(FileName, new List<esgLayer> { Shapes() }, false, false);
+            esgLayer Shapes = DxfTests.Shapes();
+            // A dimension is a note, not geometry: it writes nothing; a beam writes its path.
+            Shapes.Add(new esgDimension(new esgPoint(15, 0), new esgPoint(15, -18)));
+            BeamTree Beam = new BeamTree(new esgPoint(-80, 10));
+            Beam.RootNode.RefractCompressNode = new BeamNode(new esgPoint(-50, -18));
+            Shapes.Add(Beam);
+            DXF.Export(FileName, new List<esgLayer> { Shapes }, false, false);
             esgLayer Layer = Import(FileName);
 
-            Assert.Equal(4, Layer.Count);
+            Assert.Equal(5, Layer.Count);
             AssertLine(Layer[0], 0, 0, 100, 0);
             AssertArc(Layer[1], 50, 0, 10);
             esgCircle Circle = Assert.IsType<esgCircle>(Layer[2]);
@@ -113,6 +119,7 @@ namespace Tests.MiraRa.Dxf
             AssertPoint(Polyline.Points[1], 100, -25);
             AssertPoint(Polyline.Points[2], 90, -35);
             Assert.Equal(PointTypes.Arc, Polyline.Points[2].PointType);
+            AssertPoint(Assert.IsType<esgPolyline>(Layer[4]).Points[1], -50, -18);
         }
 
         [Fact]
