@@ -256,5 +256,18 @@ namespace Tests.ZennoRia.Probes
                 else Assert.Equal(beam.FocusLength - 7, beam.GateStart, 3);
             }
         }
+
+        /// <summary>
+        /// A beamset button's menu shows its captions without their "$id" localization prefix
+        /// (under Mono the menu is outside the designer's container).
+        /// </summary>
+        [Fact]
+        public void BeamButtonMenuIsLocalized()
+        {
+            BeamButton button = new BeamButton();
+            System.Windows.Forms.ContextMenuStrip menu = (System.Windows.Forms.ContextMenuStrip)typeof(BeamButton)
+                .GetField("contextMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(button);
+            Assert.Equal("Configure Beamset...", menu.Items[0].Text);
+        }
     }
 }

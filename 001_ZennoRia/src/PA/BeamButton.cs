@@ -53,6 +53,8 @@ namespace ZennoRia.PA
             // Localization runs after the designer has created the menu items, so their texts are
             // replaced.
             SYTAREX.UI.Services.StaticLocalization.LocalizeComponents(this.components);
+            // Under Mono the context menu is outside the container: LocalizeControls finds it.
+            SYTAREX.UI.Services.StaticLocalization.LocalizeControls(this);
             SetStyle(ControlStyles.ResizeRedraw |
                 ControlStyles.Selectable | ControlStyles.SupportsTransparentBackColor |
                 ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer,
