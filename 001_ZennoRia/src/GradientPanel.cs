@@ -1,42 +1,25 @@
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace ZennoRia
 {
     /// <summary>
-    /// A panel filled top to bottom from ColorFrom to ColorTo, with its background image, if any,
-    /// stretched over the fill. It holds the beamset buttons of a probe box.
+    /// A panel filled top to bottom from ColorFrom to ColorTo (a plain Dock), with its background
+    /// image, if any, stretched over the fill. It holds the beamset buttons of a probe box.
     /// </summary>
-    public class GradientPanel : Panel
+    public class GradientPanel : SYTAREX.UI.Plastic.Dock
     {
-        private Color _colorFrom = Color.White;
-        private Color _colorTo = Color.Gainsboro;
-
         public GradientPanel()
         {
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
-        }
-
-        public Color ColorFrom
-        {
-            get { return _colorFrom; }
-            set { _colorFrom = value; Invalidate(); }
-        }
-
-        public Color ColorTo
-        {
-            get { return _colorTo; }
-            set { _colorTo = value; Invalidate(); }
+            ColorFrom = Color.White;
+            Plastic = false;
+            ShowSeperator = false;
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            Rectangle bounds = ClientRectangle;
-            if (bounds.Width <= 0 || bounds.Height <= 0) return;
-            using (LinearGradientBrush brush = new LinearGradientBrush(bounds, _colorFrom, _colorTo, LinearGradientMode.Vertical))
-                e.Graphics.FillRectangle(brush, bounds);
-            if (BackgroundImage != null) e.Graphics.DrawImage(BackgroundImage, bounds);
+            base.OnPaintBackground(e);
+            if (BackgroundImage != null) e.Graphics.DrawImage(BackgroundImage, ClientRectangle);
         }
     }
 }

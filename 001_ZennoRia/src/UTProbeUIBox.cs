@@ -171,9 +171,8 @@ namespace ZennoRia
 
         public override void SaveProbeSet(string FileName)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.AppendChild(BuildXMLNode(doc));
-            doc.Save(FileName);
+            CopyUIToProbe();
+            Probe.SaveProbeSet(FileName);
         }
 
         /// <summary>Loads a probe saved by a box of the same kind; another kind's file is ignored.</summary>

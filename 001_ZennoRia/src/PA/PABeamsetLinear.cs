@@ -81,16 +81,6 @@ namespace ZennoRia.PA
 			get { return (float)_nearFieldMax; }
 		}
 
-		public float NearFieldMinIN
-		{
-			get { return NearFieldMin / 25.4f; }
-		}
-
-		public float NearFieldMaxIN
-		{
-			get { return NearFieldMax / 25.4f; }
-		}
-
 		public override bool[] TxElementUsage
 		{
 			get

@@ -288,12 +288,7 @@ namespace ZennoRia.PA
 			if (_loading) return;
 			PATransducer transducer = Probe.Transducer;
 			transducer.Frequency = valFrequency.Value;
-			if (_singleElement)
-			{
-				transducer.ElementPitch = valElementSize.Value;
-				transducer.ElementWidth = valElementSize.Value;
-				transducer.ElementPassiveWidth = valElementSize.Value;
-			}
+			if (_singleElement) ((ZennoRia.UTObjects.Traditional.UTProbe)Probe).ElementSize = valElementSize.Value;
 			else
 			{
 				transducer.TotalElements = valTotalElements.ValueInt;
