@@ -11,21 +11,14 @@ namespace Aladdin.HASP
 
     public class HaspFeature
     {
-        public int FeatureId { get; private set; }
-
-        private HaspFeature(int FeatureId)
-        {
-            this.FeatureId = FeatureId;
-        }
-
         public static HaspFeature Default
         {
-            get { return new HaspFeature(0); }
+            get { return new HaspFeature(); }
         }
 
         public static HaspFeature FromFeature(int Feature)
         {
-            return new HaspFeature(Feature);
+            return new HaspFeature();
         }
     }
 
@@ -34,29 +27,25 @@ namespace Aladdin.HASP
         /// <summary>The format name that asks GetSessionInfo for the key's information.</summary>
         public const string KeyInfo = "<haspformat format=\"keyinfo\"/>";
 
-        private readonly HaspFeature _feature;
-        private bool _loggedIn;
-
         public Hasp(HaspFeature Feature)
         {
-            _feature = Feature;
         }
 
         public HaspStatus Login(string VendorCode)
         {
-            _loggedIn = false;
             return HaspStatus.HaspNotFound;
         }
 
+        /// <summary>No session is ever open, so the handle is always invalid.</summary>
         public HaspStatus Logout()
         {
-            return _loggedIn ? HaspStatus.StatusOk : HaspStatus.InvalidHandle;
+            return HaspStatus.InvalidHandle;
         }
 
         public HaspStatus GetSessionInfo(string Format, ref string Info)
         {
             Info = "";
-            return _loggedIn ? HaspStatus.StatusOk : HaspStatus.InvalidHandle;
+            return HaspStatus.InvalidHandle;
         }
     }
 }

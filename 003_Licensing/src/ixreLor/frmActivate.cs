@@ -7,17 +7,17 @@ namespace ixreLor
     /// <summary>
     /// Asks for the serial number and the activation key given for this machine's code. OK when
     /// the key activates the serial number, Retry when the user starts a trial that the licence
-    /// service grants.
+    /// service grants. A key that fits is saved, and the serial number kept in the licence cache.
     /// </summary>
     public class frmActivate : Form
     {
         private readonly SoftLicense _license;
-        private readonly TextBox txtSerialNumber = new TextBox();
+        protected readonly TextBox txtSerialNumber = new TextBox();
         private readonly TextBox txtMachineCode = new TextBox();
         private readonly TextBox txtActivationKey = new TextBox();
-        public Button cmdActivate = new Button();
+        protected readonly Button cmdActivate = new Button();
         public Button cmdTrial = new Button();
-        public Button cmdCancel = new Button();
+        private readonly Button cmdCancel = new Button();
 
         public frmActivate(SoftLicense License)
         {
@@ -73,6 +73,7 @@ namespace ixreLor
                 MessageBox.Show(this, "The activation key does not fit the serial number.", Text);
                 return;
             }
+            new LicenseStore().AddLicenseToCache(_license.ProductKey, _license.SerialNumber);
             _license.SaveProductKey(key);
             DialogResult = DialogResult.OK;
         }

@@ -10,7 +10,7 @@ namespace SYTAREX.UI.Plastic
     /// A large choice button, as in a picker drop-down: the image at the left, then a bold caption
     /// and a wrapped description. It lights up under the mouse and stays lit while Checked.
     /// </summary>
-    public class DescriptionButton : Button, ILocalize
+    public class DescriptionButton : PlasticButton, ILocalize
     {
         /// <summary>Where the caption sits against the description.</summary>
         public enum CaptionPositions
@@ -34,16 +34,6 @@ namespace SYTAREX.UI.Plastic
         private CaptionPositions _captionPosition = CaptionPositions.Top;
         private DescriptionButtonHilightStyle _hilightStyle = DescriptionButtonHilightStyle.Normal;
         private bool _showBackground = true;
-        private bool _checked;
-        private bool _hot;
-        private bool _pressed;
-
-        public DescriptionButton()
-        {
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw |
-                ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor, true);
-            SetStyle(ControlStyles.Selectable, false);
-        }
 
         /// <summary>The bold caption; the same text as Text.</summary>
         public string Caption
@@ -80,42 +70,6 @@ namespace SYTAREX.UI.Plastic
             set { _showBackground = value; Invalidate(); }
         }
 
-        [DefaultValue(false)]
-        public bool Checked
-        {
-            get { return _checked; }
-            set { _checked = value; Invalidate(); }
-        }
-
-        protected override void OnMouseEnter(System.EventArgs e)
-        {
-            _hot = true;
-            Invalidate();
-            base.OnMouseEnter(e);
-        }
-
-        protected override void OnMouseLeave(System.EventArgs e)
-        {
-            _hot = false;
-            _pressed = false;
-            Invalidate();
-            base.OnMouseLeave(e);
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            _pressed = e.Button == MouseButtons.Left;
-            Invalidate();
-            base.OnMouseDown(e);
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            _pressed = false;
-            Invalidate();
-            base.OnMouseUp(e);
-        }
-
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
@@ -123,18 +77,18 @@ namespace SYTAREX.UI.Plastic
             Rectangle face = new Rectangle(1, 1, ClientSize.Width - 3, ClientSize.Height - 3);
             using (GraphicsPath path = PlasticPaint.RoundedRectangle(face, 3, true, true))
             {
-                bool lit = Enabled && (_hot || _pressed || _checked);
+                bool lit = Enabled && (_hot || _pressed || Checked);
                 if (lit && _hilightStyle == DescriptionButtonHilightStyle.Custom)
                 {
                     Color top, bottom, border;
-                    PlasticPaint.StateColors(_pressed, _checked, out top, out bottom, out border);
+                    PlasticPaint.StateColors(_pressed, Checked, out top, out bottom, out border);
                     PlasticPaint.FillGradient(g, path, face, top, bottom);
                     PlasticPaint.Gloss(g, path, face);
                     using (Pen pen = new Pen(border)) g.DrawPath(pen, path);
                 }
                 else if (lit)
                 {
-                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(_pressed || _checked ? 90 : 45, SystemColors.Highlight)))
+                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(_pressed || Checked ? 90 : 45, SystemColors.Highlight)))
                         g.FillPath(brush, path);
                     using (Pen pen = new Pen(SystemColors.Highlight)) g.DrawPath(pen, path);
                 }

@@ -18,7 +18,7 @@ namespace SYTAREX.UI.Plastic
         }
 
         internal PlasticToolStripRenderer(OfficeRendererStyles Style)
-            : base(new PlasticColorTable(Style))
+            : base(Style == OfficeRendererStyles.System ? new ProfessionalColorTable { UseSystemColors = true } : new PlasticColorTable(Style))
         {
             RoundedEdges = true;
         }
@@ -140,17 +140,14 @@ namespace SYTAREX.UI.Plastic
 
         #endregion
 
-        /// <summary>The colours of one look; System keeps the system colours of the base table.</summary>
+        /// <summary>The colours of one Plastic look (the System look keeps the system colours of the base table).</summary>
         private class PlasticColorTable : ProfessionalColorTable
         {
-            private readonly bool _system;
             private readonly Color _stripBegin, _stripMiddle, _stripEnd, _border, _dropDown, _menuBorder,
                 _marginBegin, _marginEnd, _separator;
 
             public PlasticColorTable(OfficeRendererStyles Style)
             {
-                _system = Style == OfficeRendererStyles.System;
-                UseSystemColors = _system;
                 if (Style == OfficeRendererStyles.Office2007)
                 {
                     _stripBegin = Color.FromArgb(227, 239, 255);
@@ -177,53 +174,48 @@ namespace SYTAREX.UI.Plastic
                 }
             }
 
-            private Color Pick(Color SystemColor, Color PlasticColor)
-            {
-                return _system ? SystemColor : PlasticColor;
-            }
+            public override Color ToolStripGradientBegin { get { return _stripBegin; } }
+            public override Color ToolStripGradientMiddle { get { return _stripMiddle; } }
+            public override Color ToolStripGradientEnd { get { return _stripEnd; } }
+            public override Color ToolStripBorder { get { return _border; } }
+            public override Color MenuStripGradientBegin { get { return _stripBegin; } }
+            public override Color MenuStripGradientEnd { get { return _stripMiddle; } }
+            public override Color StatusStripGradientBegin { get { return _stripMiddle; } }
+            public override Color StatusStripGradientEnd { get { return _stripEnd; } }
+            public override Color ToolStripDropDownBackground { get { return _dropDown; } }
+            public override Color MenuBorder { get { return _menuBorder; } }
+            public override Color ImageMarginGradientBegin { get { return _marginBegin; } }
+            public override Color ImageMarginGradientMiddle { get { return _marginBegin; } }
+            public override Color ImageMarginGradientEnd { get { return _marginEnd; } }
+            public override Color SeparatorDark { get { return _separator; } }
+            public override Color SeparatorLight { get { return Color.White; } }
+            public override Color GripDark { get { return _border; } }
+            public override Color GripLight { get { return Color.White; } }
 
-            public override Color ToolStripGradientBegin { get { return Pick(base.ToolStripGradientBegin, _stripBegin); } }
-            public override Color ToolStripGradientMiddle { get { return Pick(base.ToolStripGradientMiddle, _stripMiddle); } }
-            public override Color ToolStripGradientEnd { get { return Pick(base.ToolStripGradientEnd, _stripEnd); } }
-            public override Color ToolStripBorder { get { return Pick(base.ToolStripBorder, _border); } }
-            public override Color MenuStripGradientBegin { get { return Pick(base.MenuStripGradientBegin, _stripBegin); } }
-            public override Color MenuStripGradientEnd { get { return Pick(base.MenuStripGradientEnd, _stripMiddle); } }
-            public override Color StatusStripGradientBegin { get { return Pick(base.StatusStripGradientBegin, _stripMiddle); } }
-            public override Color StatusStripGradientEnd { get { return Pick(base.StatusStripGradientEnd, _stripEnd); } }
-            public override Color ToolStripDropDownBackground { get { return Pick(base.ToolStripDropDownBackground, _dropDown); } }
-            public override Color MenuBorder { get { return Pick(base.MenuBorder, _menuBorder); } }
-            public override Color ImageMarginGradientBegin { get { return Pick(base.ImageMarginGradientBegin, _marginBegin); } }
-            public override Color ImageMarginGradientMiddle { get { return Pick(base.ImageMarginGradientMiddle, _marginBegin); } }
-            public override Color ImageMarginGradientEnd { get { return Pick(base.ImageMarginGradientEnd, _marginEnd); } }
-            public override Color SeparatorDark { get { return Pick(base.SeparatorDark, _separator); } }
-            public override Color SeparatorLight { get { return Pick(base.SeparatorLight, Color.White); } }
-            public override Color GripDark { get { return Pick(base.GripDark, _border); } }
-            public override Color GripLight { get { return Pick(base.GripLight, Color.White); } }
-
-            public override Color ButtonSelectedGradientBegin { get { return Pick(base.ButtonSelectedGradientBegin, PlasticPaint.HotBegin); } }
-            public override Color ButtonSelectedGradientMiddle { get { return Pick(base.ButtonSelectedGradientMiddle, PlasticPaint.HotBegin); } }
-            public override Color ButtonSelectedGradientEnd { get { return Pick(base.ButtonSelectedGradientEnd, PlasticPaint.HotEnd); } }
-            public override Color ButtonSelectedHighlight { get { return Pick(base.ButtonSelectedHighlight, PlasticPaint.HotEnd); } }
-            public override Color ButtonSelectedBorder { get { return Pick(base.ButtonSelectedBorder, PlasticPaint.HotBorder); } }
-            public override Color ButtonPressedGradientBegin { get { return Pick(base.ButtonPressedGradientBegin, PlasticPaint.PressedBegin); } }
-            public override Color ButtonPressedGradientMiddle { get { return Pick(base.ButtonPressedGradientMiddle, PlasticPaint.PressedBegin); } }
-            public override Color ButtonPressedGradientEnd { get { return Pick(base.ButtonPressedGradientEnd, PlasticPaint.PressedEnd); } }
-            public override Color ButtonPressedHighlight { get { return Pick(base.ButtonPressedHighlight, PlasticPaint.PressedBegin); } }
-            public override Color ButtonPressedBorder { get { return Pick(base.ButtonPressedBorder, PlasticPaint.PressedBorder); } }
-            public override Color ButtonCheckedGradientBegin { get { return Pick(base.ButtonCheckedGradientBegin, PlasticPaint.CheckedBegin); } }
-            public override Color ButtonCheckedGradientMiddle { get { return Pick(base.ButtonCheckedGradientMiddle, PlasticPaint.CheckedBegin); } }
-            public override Color ButtonCheckedGradientEnd { get { return Pick(base.ButtonCheckedGradientEnd, PlasticPaint.CheckedEnd); } }
-            public override Color ButtonCheckedHighlight { get { return Pick(base.ButtonCheckedHighlight, PlasticPaint.CheckedEnd); } }
-            public override Color CheckBackground { get { return Pick(base.CheckBackground, PlasticPaint.CheckedEnd); } }
-            public override Color CheckSelectedBackground { get { return Pick(base.CheckSelectedBackground, PlasticPaint.HotEnd); } }
-            public override Color CheckPressedBackground { get { return Pick(base.CheckPressedBackground, PlasticPaint.PressedBegin); } }
-            public override Color MenuItemSelected { get { return Pick(base.MenuItemSelected, PlasticPaint.HotBegin); } }
-            public override Color MenuItemBorder { get { return Pick(base.MenuItemBorder, PlasticPaint.HotBorder); } }
-            public override Color MenuItemSelectedGradientBegin { get { return Pick(base.MenuItemSelectedGradientBegin, PlasticPaint.HotBegin); } }
-            public override Color MenuItemSelectedGradientEnd { get { return Pick(base.MenuItemSelectedGradientEnd, PlasticPaint.HotEnd); } }
-            public override Color MenuItemPressedGradientBegin { get { return Pick(base.MenuItemPressedGradientBegin, _stripBegin); } }
-            public override Color MenuItemPressedGradientMiddle { get { return Pick(base.MenuItemPressedGradientMiddle, _stripMiddle); } }
-            public override Color MenuItemPressedGradientEnd { get { return Pick(base.MenuItemPressedGradientEnd, _marginEnd); } }
+            public override Color ButtonSelectedGradientBegin { get { return PlasticPaint.HotBegin; } }
+            public override Color ButtonSelectedGradientMiddle { get { return PlasticPaint.HotBegin; } }
+            public override Color ButtonSelectedGradientEnd { get { return PlasticPaint.HotEnd; } }
+            public override Color ButtonSelectedHighlight { get { return PlasticPaint.HotEnd; } }
+            public override Color ButtonSelectedBorder { get { return PlasticPaint.HotBorder; } }
+            public override Color ButtonPressedGradientBegin { get { return PlasticPaint.PressedBegin; } }
+            public override Color ButtonPressedGradientMiddle { get { return PlasticPaint.PressedBegin; } }
+            public override Color ButtonPressedGradientEnd { get { return PlasticPaint.PressedEnd; } }
+            public override Color ButtonPressedHighlight { get { return PlasticPaint.PressedBegin; } }
+            public override Color ButtonPressedBorder { get { return PlasticPaint.PressedBorder; } }
+            public override Color ButtonCheckedGradientBegin { get { return PlasticPaint.CheckedBegin; } }
+            public override Color ButtonCheckedGradientMiddle { get { return PlasticPaint.CheckedBegin; } }
+            public override Color ButtonCheckedGradientEnd { get { return PlasticPaint.CheckedEnd; } }
+            public override Color ButtonCheckedHighlight { get { return PlasticPaint.CheckedEnd; } }
+            public override Color CheckBackground { get { return PlasticPaint.CheckedEnd; } }
+            public override Color CheckSelectedBackground { get { return PlasticPaint.HotEnd; } }
+            public override Color CheckPressedBackground { get { return PlasticPaint.PressedBegin; } }
+            public override Color MenuItemSelected { get { return PlasticPaint.HotBegin; } }
+            public override Color MenuItemBorder { get { return PlasticPaint.HotBorder; } }
+            public override Color MenuItemSelectedGradientBegin { get { return PlasticPaint.HotBegin; } }
+            public override Color MenuItemSelectedGradientEnd { get { return PlasticPaint.HotEnd; } }
+            public override Color MenuItemPressedGradientBegin { get { return _stripBegin; } }
+            public override Color MenuItemPressedGradientMiddle { get { return _stripMiddle; } }
+            public override Color MenuItemPressedGradientEnd { get { return _marginEnd; } }
         }
     }
 }

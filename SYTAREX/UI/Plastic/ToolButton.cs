@@ -12,7 +12,7 @@ namespace SYTAREX.UI.Plastic
     /// arrow that opens DropDownMenu or DropDownControl under the button (DropArrowBehaviour).
     /// It takes no focus, so clicking it leaves the keyboard with the control that had it.
     /// </summary>
-    public class ToolButton : Button
+    public class ToolButton : PlasticButton
     {
         /// <summary>Shape and content of the face.</summary>
         public enum ToolButtonStyle
@@ -114,7 +114,6 @@ namespace SYTAREX.UI.Plastic
         private ToolButtonBackground _backgroundStyle = ToolButtonBackground.Hover;
         private ToolButtonDropStyle _dropArrowBehaviour = ToolButtonDropStyle.ShowOnArrowClick;
         private TextAlignments _textAlignment = TextAlignments.Center_Left;
-        private bool _checked;
         private bool _showArrow;
         private bool _showDisabledBackground = true;
         private PaintEventHandler _customDraw;
@@ -122,17 +121,8 @@ namespace SYTAREX.UI.Plastic
         private Control _dropDownControl;
         private ToolStripDropDown _dropDown;
         private ToolStripControlHost _dropHost;
-        private bool _hot;
-        private bool _pressed;
         private bool _dropped;
         private bool _downOnArrow;
-
-        public ToolButton()
-        {
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw |
-                ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor, true);
-            SetStyle(ControlStyles.Selectable, false);
-        }
 
         #region Properties
 
@@ -169,14 +159,6 @@ namespace SYTAREX.UI.Plastic
         {
             get { return _textAlignment; }
             set { _textAlignment = value; Invalidate(); }
-        }
-
-        /// <summary>The checked (latched) state; toggle buttons flip it on each click.</summary>
-        [DefaultValue(false)]
-        public bool Checked
-        {
-            get { return _checked; }
-            set { _checked = value; Invalidate(); }
         }
 
         /// <summary>Draws the drop arrow at the right of the face.</summary>
@@ -316,37 +298,10 @@ namespace SYTAREX.UI.Plastic
             Invalidate();
         }
 
-        protected override void OnMouseEnter(EventArgs e)
-        {
-            _hot = true;
-            Invalidate();
-            base.OnMouseEnter(e);
-        }
-
-        protected override void OnMouseLeave(EventArgs e)
-        {
-            _hot = false;
-            _pressed = false;
-            Invalidate();
-            base.OnMouseLeave(e);
-        }
-
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
-            {
-                _pressed = true;
-                _downOnArrow = ArrowBounds.Contains(e.Location);
-                Invalidate();
-            }
+            if (e.Button == MouseButtons.Left) _downOnArrow = ArrowBounds.Contains(e.Location);
             base.OnMouseDown(e);
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            _pressed = false;
-            Invalidate();
-            base.OnMouseUp(e);
         }
 
         /// <summary>
@@ -410,7 +365,7 @@ namespace SYTAREX.UI.Plastic
             g.SmoothingMode = SmoothingMode.AntiAlias;
             Rectangle face = new Rectangle(0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
             bool stateShown = _buttonStyle != ToolButtonStyle.ImageNoState;
-            bool isChecked = stateShown && (_checked || _dropped);
+            bool isChecked = stateShown && (Checked || _dropped);
             bool isPressed = stateShown && _pressed && _hot;
 
             if (Enabled || _showDisabledBackground)
@@ -508,7 +463,7 @@ namespace SYTAREX.UI.Plastic
             int cx = arrow.X + arrow.Width / 2, cy = arrow.Y + arrow.Height / 2;
             Point[] glyph = { new Point(cx - 3, cy - 1), new Point(cx + 3, cy - 1), new Point(cx, cy + 2) };
             Color color = !Enabled ? SystemColors.GrayText :
-                (_buttonStyle == ToolButtonStyle.Graphite && (_checked || _hot)) ? Color.White : ForeColor;
+                (_buttonStyle == ToolButtonStyle.Graphite && (Checked || _hot)) ? Color.White : ForeColor;
             using (SolidBrush brush = new SolidBrush(color)) g.FillPolygon(brush, glyph);
         }
 
