@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using MiraRa;
 using SYTAREX.Services;
 using SYTAREX.UI;
+using ZennoRia.Misc_Forms;
 
 namespace ZennoRia
 {
@@ -40,8 +41,6 @@ namespace ZennoRia
         private Button cmdLabelText;
         private Button cmdNearField;
         private Button[] cmdBeamSegments;
-        private Button cmdOK;
-        private Button cmdCancel;
 
         public frmOptions()
         {
@@ -249,15 +248,6 @@ namespace ZennoRia
         private void InitializeComponent()
         {
             SuspendLayout();
-            Text = "Options";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Font = new Font("Tahoma", 8.25F);
-            ClientSize = new Size(420, 400);
-
             GroupBox grpStart = AddGroup("Start-up", 10, 60);
             chkAutoOpenLast = AddCheckBox(grpStart, "Open the last workspace on start-up", 18);
             chkAutoOpenBeamsetForms = AddCheckBox(grpStart, "Open the parameters of a new beamset", 38);
@@ -277,24 +267,10 @@ namespace ZennoRia
             for (int i = 0; i < cmdBeamSegments.Length; i++)
                 cmdBeamSegments[i] = AddColorButton(grpColors, "Beam leg " + (i + 1), 1, i);
 
-            cmdOK = new Button();
-            cmdOK.Text = "OK";
-            cmdOK.DialogResult = DialogResult.OK;
-            cmdOK.Location = new Point(254, 364);
-            cmdOK.Size = new Size(75, 24);
+            Button cmdOK = DialogLayout.AddButton(this, "OK", 254, 364, DialogResult.OK);
             cmdOK.Click += cmdOK_Click;
-            Controls.Add(cmdOK);
-
-            cmdCancel = new Button();
-            cmdCancel.Text = "Cancel";
-            cmdCancel.DialogResult = DialogResult.Cancel;
-            cmdCancel.Location = new Point(335, 364);
-            cmdCancel.Size = new Size(75, 24);
-            Controls.Add(cmdCancel);
-
-            AcceptButton = cmdOK;
-            CancelButton = cmdCancel;
-            Name = "frmOptions";
+            Button cmdCancel = DialogLayout.AddButton(this, "Cancel", 335, 364, DialogResult.Cancel);
+            DialogLayout.SetupDialog(this, "Options", 420, 400, cmdOK, cmdCancel);
             ResumeLayout(false);
         }
 

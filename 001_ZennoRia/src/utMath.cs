@@ -1,4 +1,4 @@
-using System;
+using MiraRa;
 
 namespace ZennoRia
 {
@@ -12,7 +12,7 @@ namespace ZennoRia
         /// </summary>
         public static double Radians(double Degrees)
         {
-            return Degrees * Math.PI / 180.0;
+            return esgMath.Radians(Degrees);
         }
 
         /// <summary>
@@ -20,7 +20,7 @@ namespace ZennoRia
         /// </summary>
         public static double Degrees(double Radians)
         {
-            return Radians * 180.0 / Math.PI;
+            return esgMath.Degrees(Radians);
         }
     }
 }

@@ -24,8 +24,13 @@ namespace Tests.ZennoRia.Main
         private readonly frmMain form;
         private readonly string file = Path.Combine(Path.GetTempPath(), "MainWindowTests-" + Guid.NewGuid().ToString("N") + ".ebwk");
 
-        /// <summary>The program's services as Program.Main sets them up, and a new workspace.</summary>
         public MainWindowTests()
+        {
+            form = StartMainWindow();
+        }
+
+        /// <summary>The program's services as Program.Main sets them up, and its main window with a new workspace.</summary>
+        internal static frmMain StartMainWindow()
         {
             Program.Options = new frmOptions();
             Program.Piece = new Piece();
@@ -34,9 +39,9 @@ namespace Tests.ZennoRia.Main
             Program.srvBeam = new UTBeam();
             Program.srvTableLookup = new utTableLookup();
             Program.colTransducerFaces = new List<esgLine>();
-            form = new frmMain();
-            Program.MainForm = form;
-            form.cmdFileNewWorkspace_Click(null, null);
+            Program.MainForm = new frmMain();
+            Program.MainForm.cmdFileNewWorkspace_Click(null, null);
+            return Program.MainForm;
         }
 
         public void Dispose()

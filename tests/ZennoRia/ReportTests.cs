@@ -4,13 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
-using MiraRa;
 using Xunit;
 using ZennoRia;
 using ZennoRia.PA;
 using ZennoRia.Reporting;
 using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.Base;
 
 namespace Tests.ZennoRia.Reports
 {
@@ -28,16 +26,7 @@ namespace Tests.ZennoRia.Reports
 
         public ReportTests()
         {
-            Program.Options = new frmOptions();
-            Program.Piece = new Piece();
-            Program.DrawingInfo = new WorkspaceInformation();
-            Program.srvRayTrace = new esgRayTrace();
-            Program.srvBeam = new UTBeam();
-            Program.srvTableLookup = new utTableLookup();
-            Program.colTransducerFaces = new List<esgLine>();
-            form = new frmMain();
-            Program.MainForm = form;
-            form.cmdFileNewWorkspace_Click(null, null);
+            form = Main.MainWindowTests.StartMainWindow();
 
             Program.Piece.Thickness = 22;
             Program.DrawingInfo.Title = "Weld 7 plan";
