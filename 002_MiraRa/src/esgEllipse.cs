@@ -49,21 +49,9 @@ namespace MiraRa
             dc.DrawEllipse(LineStyle, rect);
         }
 
-        protected override void CreateInteractiveRegion(RenderSurface Surface)
+        protected override void AddOutline(GraphicsPath Path, Rectangle Rect)
         {
-            AreaPath = new GraphicsPath();
-            AreaPath.AddEllipse(ViewRectangle(Surface));
-            if (FillStyle == null)
-            {
-                try
-                {
-                    AreaPath.Widen(AreaPen);
-                }
-                catch
-                {
-                }
-            }
-            AreaRegion = new Region(AreaPath);
+            Path.AddEllipse(Rect);
         }
 
         /// <summary>

@@ -603,23 +603,24 @@ namespace MiraRa
 
         public virtual bool SnapMiddle(esgPoint PointRef, double Tolerance, out esgPoint PointSnap)
         {
-            return SnapSegments(PointRef, Tolerance, true, out PointSnap);
+            return SnapLines(Segments, PointRef, Tolerance, true, out PointSnap);
         }
 
         public virtual bool SnapNearest(esgPoint PointRef, double Tolerance, out esgPoint PointSnap)
         {
-            return SnapSegments(PointRef, Tolerance, false, out PointSnap);
+            return SnapLines(Segments, PointRef, Tolerance, false, out PointSnap);
         }
 
         /// <summary>
-        /// The nearest segment snap (middle or nearest point) within Tolerance.
+        /// The nearest snap (middle or nearest point) of Lines within Tolerance; esgRectangle
+        /// snaps to its sides through it too.
         /// </summary>
-        bool SnapSegments(esgPoint PointRef, double Tolerance, bool Middle, out esgPoint PointSnap)
+        internal static bool SnapLines(IEnumerable<esgLine> Lines, esgPoint PointRef, double Tolerance, bool Middle, out esgPoint PointSnap)
         {
             PointSnap = esgPoint.EmptyPoint;
             double best = Tolerance;
             esgPoint candidate;
-            foreach (esgLine l in Segments)
+            foreach (esgLine l in Lines)
             {
                 bool found = Middle ? l.SnapMiddle(PointRef, Tolerance, out candidate) : l.SnapNearest(PointRef, Tolerance, out candidate);
                 if (found && PointRef.Distance(candidate) <= best)

@@ -76,7 +76,7 @@ namespace MiraRa
         protected override void CreateInteractiveRegion(RenderSurface Surface)
         {
             AreaPath = new GraphicsPath();
-            AreaPath.AddRectangle(ViewRectangle(Surface));
+            AddOutline(AreaPath, ViewRectangle(Surface));
             if (FillStyle == null)
             {
                 try
@@ -88,6 +88,14 @@ namespace MiraRa
                 }
             }
             AreaRegion = new Region(AreaPath);
+        }
+
+        /// <summary>
+        /// Adds the outline, in view pixels, for the hit area; esgEllipse adds an ellipse.
+        /// </summary>
+        protected virtual void AddOutline(GraphicsPath Path, Rectangle Rect)
+        {
+            Path.AddRectangle(Rect);
         }
 
         /// <summary>
@@ -111,32 +119,12 @@ namespace MiraRa
 
         public override bool SnapMiddle(esgPoint PointRef, double Tolerance, out esgPoint PointSnap)
         {
-            return SnapSides(PointRef, Tolerance, true, out PointSnap);
+            return esgPolyline.SnapLines(Lines(), PointRef, Tolerance, true, out PointSnap);
         }
 
         public override bool SnapNearest(esgPoint PointRef, double Tolerance, out esgPoint PointSnap)
         {
-            return SnapSides(PointRef, Tolerance, false, out PointSnap);
-        }
-
-        /// <summary>
-        /// The nearest side snap (middle or nearest point) within Tolerance.
-        /// </summary>
-        bool SnapSides(esgPoint PointRef, double Tolerance, bool Middle, out esgPoint PointSnap)
-        {
-            PointSnap = esgPoint.EmptyPoint;
-            double best = Tolerance;
-            esgPoint candidate;
-            foreach (esgLine side in Lines())
-            {
-                bool found = Middle ? side.SnapMiddle(PointRef, Tolerance, out candidate) : side.SnapNearest(PointRef, Tolerance, out candidate);
-                if (found && PointRef.Distance(candidate) <= best)
-                {
-                    best = PointRef.Distance(candidate);
-                    PointSnap = candidate;
-                }
-            }
-            return PointSnap.IsValid;
+            return esgPolyline.SnapLines(Lines(), PointRef, Tolerance, false, out PointSnap);
         }
 
         public override string Readout(IFormatReadout Formatter)

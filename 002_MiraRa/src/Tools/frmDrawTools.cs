@@ -19,30 +19,38 @@ namespace MiraRa.Tools
             properties.Dock = DockStyle.Fill;
             properties.ToolbarVisible = false;
 
+            Controls.Add(properties);
+            Button cmdOK = AddOKCancel(this);
+            cmdOK.Click += delegate { _surface.DefaultGraphicProperties = _edit; };
+            AcceptButton = cmdOK;
+            FormBorderStyle = FormBorderStyle.SizableToolWindow;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Size = new Size(300, 400);
+            Text = "Drawing Tools";
+        }
+
+        /// <summary>
+        /// Docks OK and Cancel buttons along the bottom of Dialog (Cancel as its CancelButton)
+        /// and returns the OK button.
+        /// </summary>
+        internal static Button AddOKCancel(Form Dialog)
+        {
             Button cmdOK = new Button();
             cmdOK.Text = "OK";
             cmdOK.DialogResult = DialogResult.OK;
-            cmdOK.Click += delegate { _surface.DefaultGraphicProperties = _edit; };
             Button cmdCancel = new Button();
             cmdCancel.Text = "Cancel";
             cmdCancel.DialogResult = DialogResult.Cancel;
-
             FlowLayoutPanel buttons = new FlowLayoutPanel();
             buttons.Dock = DockStyle.Bottom;
             buttons.FlowDirection = FlowDirection.RightToLeft;
             buttons.Height = 34;
             buttons.Controls.Add(cmdCancel);
             buttons.Controls.Add(cmdOK);
-
-            Controls.Add(properties);
-            Controls.Add(buttons);
-            AcceptButton = cmdOK;
-            CancelButton = cmdCancel;
-            FormBorderStyle = FormBorderStyle.SizableToolWindow;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Size = new Size(300, 400);
-            Text = "Drawing Tools";
+            Dialog.Controls.Add(buttons);
+            Dialog.CancelButton = cmdCancel;
+            return cmdOK;
         }
 
         /// <summary>
