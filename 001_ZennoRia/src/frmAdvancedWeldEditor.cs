@@ -13,7 +13,7 @@ namespace ZennoRia
     /// The weld bevel of thePiece edited region by region: a parameter panel per region, from the
     /// cap down, beside a drawing of the weld. Regions are added from the bevel region gallery,
     /// moved among their kind and deleted; each change rebuilds the bevel, redraws it and raises
-    /// Update. Closing the form only hides it.
+    /// Update. Closing the form hides it and takes an undo snapshot of the edits.
     /// </summary>
     public class frmAdvancedWeldEditor : Form
     {
@@ -308,6 +308,7 @@ namespace ZennoRia
             {
                 e.Cancel = true;
                 Hide();
+                Program.UndoSnapshot("Edits to Weld");
             }
             base.OnFormClosing(e);
         }

@@ -220,7 +220,7 @@ namespace ZennoRia
 		
 		private void OpenRecentFile(string FileName)
 		{
-			SaveChanges();
+			if (!SaveChanges()) return;
 			WorkspaceOpen(FileName);
 		}
 

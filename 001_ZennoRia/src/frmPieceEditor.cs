@@ -10,7 +10,8 @@ namespace ZennoRia
     /// <summary>
     /// The piece's dimensions and material, edited with sliders. Each edit is written to
     /// thePiece at once and raises ParameterChanged, then Update to redraw. Only the sliders of
-    /// the piece type are shown (UpdatePieceModeState). Closing the form only hides it.
+    /// the piece type are shown (UpdatePieceModeState). Closing the form hides it and takes an
+    /// undo snapshot of the edits.
     /// </summary>
     public class frmPieceEditor : Form
     {
@@ -130,6 +131,7 @@ namespace ZennoRia
             {
                 e.Cancel = true;
                 Hide();
+                Program.UndoSnapshot("Edits to Piece Parameters");
             }
             base.OnFormClosing(e);
         }

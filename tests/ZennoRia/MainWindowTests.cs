@@ -114,6 +114,28 @@ namespace Tests.ZennoRia.Main
         }
 
         /// <summary>
+        /// Closing the piece or weld editor takes an undo step and marks the workspace changed,
+        /// so that New, Open or Exit ask before the edits are dropped.
+        /// </summary>
+        [Fact]
+        public void ClosingThePieceAndWeldEditorsTakesUndoSteps()
+        {
+            float thickness = Program.Piece.Thickness;
+            form.objPieceEditor.Show(form);
+            Program.Piece.Thickness = thickness + 12;
+            form.objPieceEditor.Close();
+            form.objWeldEditor.Show(form);
+            form.objWeldEditor.Close();
+
+            Assert.False(form.objPieceEditor.Visible);
+            Assert.True(form._blnChanged);
+            Assert.Equal("Edits to Weld", Program.srvUndo.UndoCaption);
+            Assert.Equal("Edits to Piece Parameters", Program.srvUndo.UndoItem(2));
+            form.PerformUndo(2);
+            Assert.Equal(thickness, Program.Piece.Thickness);
+        }
+
+        /// <summary>
         /// A workspace named on the command line is opened at start, unchanged, and becomes the
         /// last workspace opened.
         /// </summary>

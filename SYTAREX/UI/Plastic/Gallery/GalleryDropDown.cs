@@ -48,6 +48,9 @@ namespace SYTAREX.UI.Plastic.Gallery
 
         private void Item_Click(object sender, System.EventArgs e)
         {
+            // Closed as Escape closes it, which also lets go of the keyboard (Mono keeps it
+            // on a drop-down closed otherwise); Close covers a framework where Escape did not.
+            ProcessDialogKey(Keys.Escape);
             Close(ToolStripDropDownCloseReason.ItemClicked);
             ItemSelected?.Invoke(this, (GalleryItem)sender);
         }
