@@ -82,9 +82,18 @@ namespace Tests.SytarexControls.PopupsStyle
             {
                 Button owner = new Button();
                 form.Controls.Add(owner);
+                ToolStripMenuItem item = new ToolStripMenuItem("New");
+                MenuStrip menu = new MenuStrip();
+                menu.Items.Add(item);
+                form.Controls.Add(menu);
                 form.Show();
+                item.ShortcutKeys = Keys.Control | Keys.N;
                 Panel content = new Panel();
                 content.Size = new Size(120, 80);
+                TextBox box = new TextBox();
+                UserControl boxes = new UserControl();
+                boxes.Controls.Add(box);
+                content.Controls.Add(boxes);
                 Popup popup = new Popup(content);
                 int closed = 0;
                 popup.Closed += (s, e) => closed++;
@@ -92,7 +101,11 @@ namespace Tests.SytarexControls.PopupsStyle
                 popup.ShowBelow(owner);
                 Assert.True(popup.Visible);
                 Assert.Same(popup, content.Parent);
-                Assert.Equal(owner.PointToScreen(new Point(0, owner.Height)).Y, popup.Top);
+                Assert.Equal(owner.PointToScreen(new Point(0, owner.Height)), popup.PointToScreen(Point.Empty));
+
+                // A key typed into a hosted text box is looked up among the menus' shortcuts first.
+                Message key = Message.Create(box.Handle, 0x100, (IntPtr)Keys.A, IntPtr.Zero);
+                Assert.False(box.PreProcessMessage(ref key));
 
                 // As ProbePicker closes the popup it sits in.
                 ((content.Parent as Popup) as ToolStripDropDown).Close();

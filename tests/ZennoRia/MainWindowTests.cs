@@ -135,6 +135,19 @@ namespace Tests.ZennoRia.Main
             Assert.Equal(thickness, Program.Piece.Thickness);
         }
 
+        /// <summary>The status bar's position readout shows both values of the point under the mouse.</summary>
+        [Fact]
+        public void PositionReadoutFitsItsLabel()
+        {
+            CADSurface cad = (CADSurface)typeof(frmMain).GetField("CadSurface", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            var label = (System.Windows.Forms.ToolStripStatusLabel)typeof(frmMain).GetField("lblPosition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            form.Show();
+            typeof(System.Windows.Forms.Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(cad.RenderSurface, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None, 0, 5, 5, 0) });
+
+            Assert.True(System.Windows.Forms.TextRenderer.MeasureText(label.Text, label.Font).Width <= label.Width, label.Text);
+        }
+
         /// <summary>
         /// A workspace named on the command line is opened at start, unchanged, and becomes the
         /// last workspace opened.
