@@ -428,7 +428,9 @@ namespace ZennoRia
 
         private void ProbeClone(object sender, EventArgs e)
         {
-            AddProbeBox(((ProbeUIBox)sender).Clone());
+            ProbeUIBox box = ((ProbeUIBox)sender).Clone();
+            box.Text = "Probe " + Program.intProbeNum++;
+            AddProbeBox(box);
             Render(null, null);
             UndoSnapshot("Clone Probe");
         }

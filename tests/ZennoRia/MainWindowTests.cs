@@ -135,6 +135,28 @@ namespace Tests.ZennoRia.Main
             Assert.Equal(thickness, Program.Piece.Thickness);
         }
 
+        /// <summary>
+        /// Load Probe on a probe box in the workspace: the file's probe takes the box's place,
+        /// with the file's name, position and beamsets only.
+        /// </summary>
+        [Fact]
+        public void LoadProbeReplacesTheBoxsProbeAndBeamsets()
+        {
+            PAProbeUIBox saved = AddProbeWithBeamset();
+            saved.AddBeamsetToProbe(new PABeamsetSingle(Program.Piece, saved.Probe), false);
+            saved.Probe.Name = "Saved";
+            saved.Probe.FrontPosition = -61;
+            saved.SaveProbeSet(file);
+            PAProbeUIBox box = AddProbeWithBeamset();
+            box.AddBeamsetToProbe(new PABeamsetSectorial(Program.Piece, box.Probe), false);
+
+            box.LoadProbeSet(file);
+            form.Render(null, null);
+
+            Assert.Equal(new object[] { "Saved", -61f }, new object[] { box.Probe.Name, box.Probe.FrontPosition });
+            Assert.Equal(new[] { typeof(PABeamsetLinear), typeof(PABeamsetSingle) }, box.Probe.Beamsets.Select(b => b.BeamsetPA.GetType()));
+        }
+
         /// <summary>The status bar's position readout shows both values of the point under the mouse.</summary>
         [Fact]
         public void PositionReadoutFitsItsLabel()

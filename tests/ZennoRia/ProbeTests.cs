@@ -159,6 +159,24 @@ namespace Tests.ZennoRia.Probes
         }
 
         /// <summary>
+        /// A single beam with catch raises its readouts once the catch is worked out: with no probe
+        /// to catch it, the previous redraw's catch elements are gone by then.
+        /// </summary>
+        [Fact]
+        public void SingleBeamRaisesItsValuesAfterTheCatch()
+        {
+            PABeamsetSingle single = new PABeamsetSingle(Program.Piece, NewProbe());
+            single.RefractedAngle = 60;
+            single.ShowCatch = true;
+            single.CatchElementStart = 13;
+            single.CatchElementEnd = 20;
+            int raised = -1;
+            single.CalculatedValuesChanged += () => raised = single.CatchElementStart;
+            single.RenderToLayer(new esgLayer(""));
+            Assert.Equal(0, raised);
+        }
+
+        /// <summary>
         /// A phased-array probe box writes its probe, wedge, transducer and beamsets and a new box
         /// reads them back; a TOFD pair keeps its kind, crystal and beam.
         /// </summary>

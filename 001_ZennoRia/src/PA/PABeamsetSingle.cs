@@ -303,7 +303,6 @@ namespace ZennoRia.PA
             //NearField calculated from the first beam leg
             double fltNearField = NearFieldCorrected(MainBeam.FirstBeam().Length);
             _nearField = fltNearField;
-            OnCalculatedValuesChanged();
 
             if (ShowCatch == true)
             {
@@ -312,6 +311,7 @@ namespace ZennoRia.PA
                 Program.srvBeam.CatchBeam(MainBeam, Layer, out _fltCatchAngle, out catchIntersectPoint);
                 CalculateCatchElements(catchIntersectPoint);
             }
+            OnCalculatedValuesChanged();
 
             if (DisplayOnDrawing == false && Program.IgnoreRenderVisibility == false)
             {

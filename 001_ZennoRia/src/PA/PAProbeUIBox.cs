@@ -752,6 +752,12 @@ namespace ZennoRia.PA
             // ignored with no error.
             if ((node != null) && (node.GetAttribute("Type") == "PA"))
             {
+                // The box is a live one: its beamsets give way to the file's, and the file's probe
+                // values reach the UI before the beamsets' redraws copy the UI back to the probe.
+                foreach (BeamButton Beam in this.Probe.Beamsets) Beam.Dispose();
+                this.Probe.Beamsets.Clear();
+                this.Probe.ParseXMLNode(node);
+                this.CopyProbeToUI(this.Probe);
                 // read XML node
                 this.ParseXMLNode(node);
             }
