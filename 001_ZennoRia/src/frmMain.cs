@@ -809,6 +809,8 @@ namespace ZennoRia
 			var theForm = new ZennoRia.Misc_Forms.frmPrintPreview();
 			theForm.Size = this.Size;
 			theForm.Document = (PrintDocument)CadSurface.PrintDocument;
+			// Mono leaves the last print controller on the document: each run starts from a plain one.
+			theForm.Document.PrintController = new StandardPrintController();
 			
 			// Exceptions raised while previewing are reported in a message box rather than ending
 			// the application.
@@ -834,6 +836,7 @@ namespace ZennoRia
 		{
 			PrintDialog theForm = new PrintDialog();
 			theForm.Document = (PrintDocument)CadSurface.PrintDocument;
+			theForm.Document.PrintController = new StandardPrintController();
 			if (theForm.ShowDialog(this) == DialogResult.OK)
 			{
 				CadSurface.PrintDocument.Print();
