@@ -23,15 +23,7 @@ namespace XMLocalize
             }
 
             XmlDocument doc = new XmlDocument();
-            try
-            {
-                doc.Load(args[0]);
-            }
-            catch (XmlException ex)
-            {
-                MessageBox.Show("The locale file \"" + args[0] + "\" cannot be read: " + ex.Message, "XMLocalize", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
+            doc.Load(args[0]);
             Application.Run(EntriesForm(args[0], doc));
         }
 
@@ -42,8 +34,6 @@ namespace XMLocalize
             list.Dock = DockStyle.Fill;
             list.View = View.Details;
             list.FullRowSelect = true;
-            list.GridLines = true;
-            list.LabelEdit = false;
             list.Columns.Add("Locale", 120);
             list.Columns.Add("Id", 80);
             list.Columns.Add("Text", 360);
