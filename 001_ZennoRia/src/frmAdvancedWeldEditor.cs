@@ -185,8 +185,6 @@ namespace ZennoRia
             {
                 case "UF": return new WeldBevelRegionUpperFill();
                 case "F": return new WeldBevelRegionFill();
-                case "KF": return new WeldBevelRegionKFill();
-                case "OF": return new WeldBevelRegionOffsetFill();
                 case "HPJ": return new WeldBevelRegionHotPassJType();
                 case "HPV": return new WeldBevelRegionHotPassVType();
                 case "R": return new WeldBevelRegionRoot();

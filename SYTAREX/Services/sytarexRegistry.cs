@@ -13,7 +13,7 @@ namespace SYTAREX.Services
     /// </summary>
     public static class sytarexRegistry
     {
-        private static string SettingsPath
+        internal static string SettingsPath
         {
             get { return @"HKEY_LOCAL_MACHINE\Software\" + Application.CompanyName + "\\" + Application.ProductName; }
         }

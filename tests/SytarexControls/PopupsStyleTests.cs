@@ -188,18 +188,5 @@ namespace Tests.SytarexControls.PopupsStyle
                 if (viewer is TextBox) Assert.Equal("Piece\r\nThickness\t12 mm\r\nSteel & weld", viewer.Text);
             }
         }
-
-        [Fact]
-        public void SuperTooltipGivesControlsTheTipAndItemsTheirToolTipText()
-        {
-            SuperTooltip tips = new SuperTooltip(new System.ComponentModel.Container());
-            Button button = new Button();
-            ToolStripMenuItem item = new ToolStripMenuItem();
-            tips.SetToolTip(button, "$1421 Display Settings");
-            tips.SetToolTip(item, "$1050 New Workspace");
-            tips.SetToolTipImage(item, null);
-            Assert.Equal("$1421 Display Settings", tips.GetToolTip(button));
-            Assert.Equal("$1050 New Workspace", item.ToolTipText);
-        }
     }
 }

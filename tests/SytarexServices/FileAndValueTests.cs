@@ -98,6 +98,7 @@ namespace Tests.SytarexServices
         [Fact]
         public void RecentFilesKeepNewestFirstAndAtMostEight()
         {
+            string recentFiles = sytarexRegistry.AppSetting.Load("RecentFiles");
             sytarexRegistry.AppSetting.Save("RecentFiles", "");
             ToolStripMenuItem menu = new ToolStripMenuItem("$1143 Recent Files");
             sytarexRecentFileList list = new sytarexRecentFileList(menu);
@@ -119,6 +120,7 @@ namespace Tests.SytarexServices
             again.DropDownItems[1].PerformClick();
             Assert.Equal(@"C:\Work\10.ebwk", opened);
             Assert.Equal(8, again.DropDownItems.Count);
+            sytarexRegistry.AppSetting.Save("RecentFiles", recentFiles);
         }
     }
 }

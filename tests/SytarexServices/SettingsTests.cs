@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using SYTAREX.Services;
 using Xunit;
 
@@ -22,6 +23,7 @@ namespace Tests.SytarexServices
 
             sytarexRegistry.AppSetting.SaveBool(name, false);
             Assert.False(sytarexRegistry.AppSetting.LoadBool(name, true));
+            Registry.LocalMachine.OpenSubKey(sytarexRegistry.SettingsPath.Substring(19), true).DeleteValue(name);
         }
 
         [Fact]
@@ -38,6 +40,7 @@ namespace Tests.SytarexServices
                 Assert.True(sytarexRegistry.FormSetting.Load(form));
                 Assert.Equal(new Rectangle(40, 50, 300, 200), form.Bounds);
             }
+            Registry.LocalMachine.DeleteSubKeyTree(sytarexRegistry.SettingsPath.Substring(19) + @"\Forms\" + name);
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using MiraRa;
+using SYTAREX.Services;
 using Xunit;
 using ZennoRia;
 using ZennoRia.PA;
@@ -23,6 +24,7 @@ namespace Tests.ZennoRia.Main
     {
         private readonly frmMain form;
         private readonly string file = Path.Combine(Path.GetTempPath(), "MainWindowTests-" + Guid.NewGuid().ToString("N") + ".ebwk");
+        private readonly Dictionary<string, string> settings = new[] { "LastOpenWorkspace", "LastOpenFolder", "RecentFiles" }.ToDictionary(name => name, name => sytarexRegistry.AppSetting.Load(name));
 
         public MainWindowTests()
         {
@@ -48,6 +50,7 @@ namespace Tests.ZennoRia.Main
         {
             form.Dispose();
             File.Delete(file);
+            foreach (KeyValuePair<string, string> setting in settings) sytarexRegistry.AppSetting.Save(setting.Key, setting.Value);
         }
 
         /// <summary>A new PA probe with a linear beamset, its parameter form open when ShowProperties.</summary>
@@ -151,7 +154,7 @@ namespace Tests.ZennoRia.Main
             Assert.Equal(25, Program.Piece.Thickness);
             Assert.Equal(Path.GetFullPath(file), form.mstrFileName);
             Assert.False(form._blnChanged);
-            Assert.Equal(Path.GetFullPath(file), SYTAREX.Services.sytarexRegistry.AppSetting.Load("LastOpenWorkspace"));
+            Assert.Equal(Path.GetFullPath(file), sytarexRegistry.AppSetting.Load("LastOpenWorkspace"));
         }
     }
 }

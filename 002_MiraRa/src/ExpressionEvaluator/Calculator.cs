@@ -4,7 +4,7 @@ using System.Globalization;
 namespace MiraRa.ExpressionEvaluator
 {
     /// <summary>
-    /// Evaluates the arithmetic typed into the location, size and lock boxes: numbers with
+    /// Evaluates the arithmetic typed into the location and size boxes: numbers with
     /// decimals, + - * /, parentheses and unary minus, with the usual precedence. Bad input throws.
     /// </summary>
     public class Calculator

@@ -21,12 +21,6 @@ namespace ZennoRia.UTObjects.Weld
             item = AddItem("F", "$1537 Fill", "$1538 Fill Description", Properties.Resources.WRfill, true);
             item.BackColor = WeldBevelRegionFill.Color;
 
-            item = AddItem("KF", "$1544 K-Fill", "$1538 Fill Description", Properties.Resources.WRfill, true);
-            item.BackColor = WeldBevelRegionFill.Color;
-
-            item = AddItem("OF", "$1550 Offset Fill", "$1538 Fill Description", Properties.Resources.WRfill, true);
-            item.BackColor = WeldBevelRegionFill.Color;
-
             item = AddItem("HPJ", "$1542 Hot Pass - J-Type", "$1559 Hot Pass Description", Properties.Resources.WRhotpassj, true);
             item.BackColor = WeldBevelRegionHotPass.Color;
 

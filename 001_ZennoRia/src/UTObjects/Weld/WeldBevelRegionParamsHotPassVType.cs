@@ -34,7 +34,7 @@ namespace ZennoRia.UTObjects.Weld
          InitializeComponent();
 
          valHeight.Text = StaticLocalization.GetLocalizedString("$1187 Height");
-         valAngle.Text = StaticLocalization.GetLocalizedString("$1211 Angle");
+         valAngle.Text = StaticLocalization.GetLocalizedString("$1211 Height");
          
          CopyObjectToControls((WeldBevelRegionHotPassVType)Region);
 
