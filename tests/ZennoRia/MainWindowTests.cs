@@ -25,6 +25,10 @@ namespace Tests.ZennoRia.Main
         private readonly frmMain form;
         private readonly string file = Path.Combine(Path.GetTempPath(), "MainWindowTests-" + Guid.NewGuid().ToString("N") + ".ebwk");
         private readonly Dictionary<string, string> settings = new[] { "LastOpenWorkspace", "LastOpenFolder", "RecentFiles" }.ToDictionary(name => name, name => sytarexRegistry.AppSetting.Load(name));
+        // The file associations that a start writes (Program's CreateAssociation calls).
+        private readonly Dictionary<string, object> associations = new[] { ".ebwk", ".ebrl", "ZennoRia.ebwk", "ZennoRia.ebrl" }
+            .SelectMany(key => new[] { key, key + @"\DefaultIcon", key + @"\shell\open\command" })
+            .ToDictionary(key => @"Software\Classes\" + key, key => Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Classes\" + key)?.GetValue(""));
 
         public MainWindowTests()
         {
@@ -51,6 +55,9 @@ namespace Tests.ZennoRia.Main
             form.Dispose();
             File.Delete(file);
             foreach (KeyValuePair<string, string> setting in settings) sytarexRegistry.AppSetting.Save(setting.Key, setting.Value);
+            foreach (KeyValuePair<string, object> association in associations)
+                if (association.Value != null) Microsoft.Win32.Registry.CurrentUser.CreateSubKey(association.Key).SetValue("", association.Value);
+                else Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(association.Key, false);
         }
 
         /// <summary>A new PA probe with a linear beamset, its parameter form open when ShowProperties.</summary>
