@@ -115,6 +115,28 @@ namespace Tests.SytarexControls.PopupsStyle
         }
 
         [Fact]
+        public void PopupShownAboveEndsAtItsControlOnTheFirstOpening()
+        {
+            using (Form form = new Form())
+            {
+                Button owner = new Button();
+                owner.Top = 500;
+                form.Controls.Add(owner);
+                form.Show();
+                // As the layer list: a UserControl scaled to the font once it is hosted.
+                UserControl content = new UserControl();
+                content.AutoScaleDimensions = new SizeF(6F, 13F);
+                content.AutoScaleMode = AutoScaleMode.Font;
+                content.Size = new Size(200, 400);
+                Popup popup = new Popup(content);
+
+                popup.ShowAbove(owner);
+                Assert.Equal(owner.PointToScreen(Point.Empty).Y, popup.PointToScreen(new Point(0, popup.Height)).Y);
+                popup.Close();
+            }
+        }
+
+        [Fact]
         public void ListPickerReportsThePickedValueAndRaisesChanged()
         {
             using (Form form = new Form())

@@ -30,6 +30,7 @@ namespace SYTAREX.UI.Popups
             _host.Size = Content.Size;
             Content.SizeChanged += new EventHandler(Content_SizeChanged);
             Items.Add(_host);
+            PerformLayout(); // the content takes its place, and the size it is scaled to, before the first opening works out where it goes
             TopLevel = false;
             _form = new Form();
             _form.FormBorderStyle = FormBorderStyle.None;
