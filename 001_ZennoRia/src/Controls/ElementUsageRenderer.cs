@@ -230,9 +230,9 @@ namespace ZennoRia.Controls
             int ix = s.Width;
             int x = _intPadding + ix;
 
-            // Unlike the marker path, this loop has no lower bound on ix, so it keeps going while
-            // even padding alone overflows the width.
-            while (x * TotalElements > g.VisibleClipBounds.Width)
+            // Like the marker path, this loop stops at zero element width, so very many elements
+            // still end with a row of padding-spaced gaps.
+            while (x * TotalElements > g.VisibleClipBounds.Width && ix > 0)
             {
                 ix--;
                 x = _intPadding + ix;
@@ -275,9 +275,9 @@ namespace ZennoRia.Controls
                         }
                     }
 
-                    // Rx indexes into the Tx array, so an Rx array longer than the Tx array
-                    // throws.
-                    for (int e = 0; e < TotalMonitorElements; e++)
+                    // Rx indexes into the Tx array, so Rx entries beyond the Tx array are not
+                    // drawn.
+                    for (int e = 0; e < TotalMonitorElements && e < TotalElements; e++)
                     {
                         if (_ablnRxElementUsage[e])
                         {
