@@ -43,6 +43,8 @@ namespace ZennoRia
                 sb.Append(table.Columns[colIndex].ColumnName.PadRight(Sizes[colIndex]));
             }
 
+            System.Diagnostics.Debug.Print(sb.ToString());
+
             sb = new StringBuilder();
             // Create Row Lines.
             for (int colIndex = 0; colIndex < table.Columns.Count; colIndex++)
@@ -55,6 +57,8 @@ namespace ZennoRia
                 }
                 sb.Append("".PadRight(Sizes[colIndex], '='));
             }
+
+            System.Diagnostics.Debug.Print(sb.ToString());
 
             foreach (DataRow rw in table.Rows)
             {
@@ -148,11 +152,12 @@ namespace ZennoRia
             for (int colIndex = 0; colIndex < table.Columns.Count; colIndex++)
             {
                 Sizes[colIndex] = table.Columns[colIndex].ColumnName.Length;
-                // Widths come from the current value only. A longer Proposed or Original value, or
-                // one whose line breaks are escaped, pushes its later columns out of line.
-                if (row[colIndex].ToString().Length > Sizes[colIndex])
+                // Widths come from the current value, or the Original value of a deleted row. A
+                // longer Proposed or Original value, or one whose line breaks are escaped, pushes
+                // its later columns out of line.
+                if (row[colIndex, row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default].ToString().Length > Sizes[colIndex])
                 {
-                    Sizes[colIndex] = row[colIndex].ToString().Length;
+                    Sizes[colIndex] = row[colIndex, row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default].ToString().Length;
                 }
             }
 
