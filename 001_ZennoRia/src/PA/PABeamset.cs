@@ -688,8 +688,11 @@ namespace ZennoRia.PA
 			ShowBeamSpread = sytarexXML.GetAttributeBool(node, "ShowBeamSpread", false);
 			ShowWeldRefAngle = sytarexXML.GetAttributeBool(node, "ShowWeldRefAngle", false);
 			IgnoreWeld = sytarexXML.GetAttributeBool(node, "IgnoreWeld", true);
-			DBDrop = sytarexXML.GetAttributeInt(node, "DBDrop", 5);
+			DBDrop = sytarexXML.GetAttributeInt(node, "DBDrop", -6);
 			ShowCatch = sytarexXML.GetAttributeBool(node, "ShowCatch", false);
+			CatchElementStart = sytarexXML.GetAttributeInt(node, "CatchElementStart", CatchElementStart);
+			CatchElementEnd = sytarexXML.GetAttributeInt(node, "CatchElementEnd", CatchElementEnd);
+			CatchProbeID = sytarexXML.GetAttribute(node, "CatchProbeID", CatchProbeID);
 		}
 		#endregion
 
@@ -719,6 +722,9 @@ namespace ZennoRia.PA
 			ShowWeldRefAngle = Source.ShowWeldRefAngle;
 			IgnoreWeld = Source.IgnoreWeld;
 			DBDrop = Source.DBDrop;
+			CatchElementStart = Source.CatchElementStart;
+			CatchElementEnd = Source.CatchElementEnd;
+			CatchProbeID = Source.CatchProbeID;
 		}
 
 		public abstract string BuildVRML();
