@@ -258,8 +258,8 @@ namespace ZennoRia.PA
 
         protected void AddDimSurfaceDistance(esgLayer Layer, esgPolyline FirstBeam)
         {
-            // Points[3] is read below even though only three points are guaranteed here.
-            if (FirstBeam.Points.Count < 3)
+            // Points[3] is read below, so at least four points are needed here.
+            if (FirstBeam.Points.Count < 4)
                 return;
 
             // For pipe, the surface distance runs along the circumference, so an arc dimension
@@ -301,8 +301,8 @@ namespace ZennoRia.PA
 
         protected void AddDimVPathDistance(esgLayer Layer, esgPolyline FirstBeam)
         {
-            // Points[3] is read below even though only three points are guaranteed here.
-            if (FirstBeam.Points.Count < 3)
+            // Points[3] is read below, so at least four points are needed here.
+            if (FirstBeam.Points.Count < 4)
                 return;
 
             esgPoint center, p1;
