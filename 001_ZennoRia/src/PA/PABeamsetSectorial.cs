@@ -43,7 +43,7 @@ namespace ZennoRia.PA
         {
             // Element numbers are 1-based, so the aperture runs from StartElement to StartElement
             // + ApertureElements - 1 and that last element must not go past TotalElements.
-            return this.StartElement - 1f + (this.ApertureElements - 1f) <=
+            return this.StartElement + (this.ApertureElements - 1f) <=
                    (float)this.Probe.Transducer.TotalElements;
         }
 
@@ -150,8 +150,8 @@ namespace ZennoRia.PA
                     // If the transducer assignments are reversed, spread them in the oposite way
                     if (Probe.Transducer.TransducerReversed)
                     {
-                        newBeam1 = Program.srvBeam.BeamSpreadOffset(ref bt2, BeamSpreadProbe * Probe.Flip, bs1 * Probe.Flip);
-                        newBeam2 = Program.srvBeam.BeamSpreadOffset(ref bt1, -BeamSpreadProbe * Probe.Flip, -bs2 * Probe.Flip);
+                        newBeam1 = Program.srvBeam.BeamSpreadOffset(ref bt2, BeamSpreadProbe * Probe.Flip, bs2 * Probe.Flip);
+                        newBeam2 = Program.srvBeam.BeamSpreadOffset(ref bt1, -BeamSpreadProbe * Probe.Flip, -bs1 * Probe.Flip);
                     }
                     else
                     {
@@ -220,10 +220,13 @@ namespace ZennoRia.PA
             // Near field calculations depend on the full length of the beam to be calculated, so even if the near field isn't
             // being displayed we still need to calculate it to achieve the correct range of values for our properties
             var nf = NearFieldCorrected(_beamTrees[index].FirstBeam().Length);
-            // These compare-and-set steps run on several threads at once with no lock, so two
-            // beams can both read an old value before either writes.
-            if (nf > _nearFieldMax) _nearFieldMax = nf;
-            if (nf < _nearFieldMin) _nearFieldMin = nf;
+            // These compare-and-set steps run on several threads at once, so they are done under
+            // a lock to keep one beam from overwriting another's value.
+            lock (_beamTrees)
+            {
+                if (nf > _nearFieldMax) _nearFieldMax = nf;
+                if (nf < _nearFieldMin) _nearFieldMin = nf;
+            }
 
             if (ShowNearField) _beamTrees[index].EnableNearField(nf, Program.Options.NearFieldColor);
             if (GateShow) _beamTrees[index].EnableGateMarker(GateStart, GateLength, hasWedge, Program.Options.GateColor);
