@@ -245,7 +245,11 @@ namespace ZennoRia.PA
                 int TotalElements = Probe.Transducer.TotalElements;
                 bool[] Result = new bool[TotalElements];
                 //Aperture starts at 1
-                for (int x = 0; x < ApertureElements; x++) Result[(int)(StartElement - 1 + x)] = true;
+                for (int x = 0; x < ApertureElements; x++)
+                {
+                    int idx = (int)(StartElement - 1 + x);
+                    if (idx >= 0 && idx < TotalElements) Result[idx] = true;
+                }
                 return Result;
             }
         }
@@ -421,6 +425,7 @@ namespace ZennoRia.PA
             if (catchIntersectPoint.IsValid)
             {
                 //determine catching probe (this is turning into a mess)
+                CatchElementStart = CatchElementEnd = 0;
                 foreach (PAProbe ap in Program.PAProbes)
                 {
                     PATransducer t = ap.Transducer;
