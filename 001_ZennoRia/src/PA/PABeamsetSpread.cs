@@ -44,7 +44,7 @@ namespace ZennoRia.PA
 		public override bool IsValid()
 		{
 			// This checks to see if the beamset goes off the end of the transducer
-			return (!(StartElement - 1 + ApertureElements - 1 + NumBeams * ElementStep > Probe.Transducer.TotalElements));
+			return (!(LastElementUsed > Probe.Transducer.TotalElements));
 		}
 
 		// Attemps to fit the beamset into the transducer as best as possible
@@ -272,8 +272,8 @@ namespace ZennoRia.PA
 		}
 
 		/// <summary>
-		/// Runs on a Parallel.For worker. Each call writes only its own slot, but the near-field
-		/// min/max updates are not synchronised.
+		/// Runs on a Parallel.For worker. Each call writes only its own slot, and the near-field
+		/// min/max updates are made under a lock.
 		/// </summary>
 		private void GenerateBeam(int index)
 		{
@@ -302,8 +302,11 @@ namespace ZennoRia.PA
 
 			// Check to see if near field cross is on, if so then render it
 			var nearFieldCorrLength = NearFieldCorrected(_beamTrees[index].FirstBeam().Length);
-			if (nearFieldCorrLength > _nearFieldMax) _nearFieldMax = nearFieldCorrLength;
-			if (nearFieldCorrLength < _nearFieldMin) _nearFieldMin = nearFieldCorrLength;
+			lock (_beamTrees)
+			{
+				if (nearFieldCorrLength > _nearFieldMax) _nearFieldMax = nearFieldCorrLength;
+				if (nearFieldCorrLength < _nearFieldMin) _nearFieldMin = nearFieldCorrLength;
+			}
 			if (ShowNearField)
 			{
 				_beamTrees[index].EnableNearField(nearFieldCorrLength, Program.Options.NearFieldColor);
