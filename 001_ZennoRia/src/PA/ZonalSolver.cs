@@ -429,10 +429,11 @@ namespace ZennoRia.PA
                 }
 
                 _solvedBeams[zone.Name].Add(solvedBeam);
+                _unsolvedZones.Remove(zone);
             }
             else
             {
-                if (!_unsolvedZones.Contains(zone))
+                if (!_unsolvedZones.Contains(zone) && !_solvedBeams.ContainsKey(zone.Name))
                 {
                     _unsolvedZones.Add(zone);
                 }
