@@ -103,8 +103,9 @@ namespace ZennoRia.Reporting
             Type t = sourceObject.GetType();
             foreach (PropertyInfo p in t.GetProperties())
             {
-                // Every public property getter runs, including indexed properties, which throw
+                // Every public property getter runs, except indexed properties, which throw
                 // when called with no arguments.
+                if (p.GetIndexParameters().Length > 0) continue;
                 object value = p.GetValue(sourceObject, null);
                 // The first name wins, so fields later in the list cannot overwrite a property of
                 // the same name.
@@ -163,10 +164,10 @@ namespace ZennoRia.Reporting
             if (value is Color) return ColorTranslator.ToHtml((Color)value);
             string fxdvalue = value.ToString();
             double d;
-            // Any value that parses as a number, strings included, is reformatted to at most two
+            // Any non-string value that parses as a number is reformatted to at most two
             // decimals under the current culture. Example: 3.14159 becomes 3.14, and 2.0 becomes
             // 2.
-            if (double.TryParse(fxdvalue, out d)) fxdvalue = d.ToString("0.##");
+            if (!(value is string) && double.TryParse(fxdvalue, out d)) fxdvalue = d.ToString("0.##");
             return fxdvalue;
         }
 
