@@ -313,9 +313,8 @@ namespace MiraRa
         {
             esgGraphic redline;
 
-            // This loop is bounded by the Redlines count but indexes CurrentLayer, so the two are
-            // assumed to have the same count.
-            for (int iGraphic = 0; iGraphic < surface.Redlines.Count; iGraphic++)
+            // This loop is bounded by the CurrentLayer count and indexes CurrentLayer.
+            for (int iGraphic = 0; iGraphic < surface.Redlines.CurrentLayer.Count; iGraphic++)
             {
                 redline = surface.Redlines.CurrentLayer[iGraphic];
                 if (redline.Selected)
