@@ -248,7 +248,7 @@ namespace MiraRa
             RenderSurface s = new RenderSurface();
             s.FormatDimension += FormatDimension;
             s.Size = surface.Size;
-            s.Width = surface.Width;
+            s.Width = Width;
             s.ShowRulers = false;
             // The height keeps the drawing extents' aspect ratio. For example, a width of 800 with
             // extents of 200 x 100 gives a height of 400.
