@@ -274,7 +274,7 @@ namespace MiraRa.Controls
     {
       if (e.KeyCode == Keys.Return)
       {
-        // Return commits and Escape only hides the box. Losing focus also commits, via
+        // Return commits and Escape puts the name back. Losing focus also commits, via
         // txtRename_Leave.
         _layerRename.Name = txtRename.Text;
         txtRename.Visible = false;
@@ -282,6 +282,7 @@ namespace MiraRa.Controls
       }
       else if (e.KeyCode == Keys.Escape)
       {
+        txtRename.Text = _layerRename.Name;
         txtRename.Visible = false;
         Invalidate();
       }
