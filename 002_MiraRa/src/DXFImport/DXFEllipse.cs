@@ -129,7 +129,7 @@ namespace DXFImport
 					G.DrawEllipse(new Pen(color, 1f), point.X, point.Y, radiusX * 2f, radiusY * 2f);
 					return;
 				}
-				G.DrawArc(new Pen(color, 1f), point.X, point.Y, radiusX * 2f, radiusY * 2f, 0f, 360f);
+				G.DrawArc(new Pen(color, 1f), point.X, point.Y, radiusX * 2f, radiusY * 2f, start, sweep);
 			}
 		}
 	}
