@@ -120,7 +120,7 @@ namespace MiraRa.Geometry
                     Image I = Image;
                     MemoryStream theStream = new MemoryStream();
                     I.Save(theStream, System.Drawing.Imaging.ImageFormat.Jpeg);
-                    if ( (  _stream.Length > theStream.Length * 0.4f))
+                    if ( (  theStream.Length < _stream.Length * 0.4f))
                     {
                         _stream = theStream;
                     }
