@@ -50,8 +50,14 @@ namespace MiraRa.Geometry
                 culture = CultureInfo.CurrentCulture;
             }
             char ch = ',';
-            // Splits on a comma whatever the culture, so each part must not itself contain a
-            // comma. Each part is parsed as a double in the given culture.
+            char listSeparator = culture.TextInfo.ListSeparator[0];
+            if (text2.IndexOf(listSeparator) >= 0)
+            {
+                ch = listSeparator;
+            }
+            // Splits on the culture's list separator when the text contains it and otherwise on a
+            // comma, so each part must not itself contain the separator. Each part is parsed as a
+            // double in the given culture.
             string[] strArray = text2.Split(new char[] { ch });
             double[] numArray = new double[strArray.Length];
             TypeConverter converter = TypeDescriptor.GetConverter(typeof(double));
