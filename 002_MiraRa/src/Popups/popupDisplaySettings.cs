@@ -563,7 +563,7 @@ namespace MiraRa.Popups
 
         public void LoadSettings()
         {
-            string strDD = "0";
+            string strDD = "0.##";
             // Imperial units show two decimals and lower the minimum to 0.01, so finer spacing
             // survives the clamp.
             if (this._renderBox.ScaleMode == ScaleUnits.Imperial)
@@ -581,9 +581,10 @@ namespace MiraRa.Popups
             this.cmdRedlineAlignmentMarkerVisible.Checked = this._renderBox.ShowAlignmentMarker;
             this.cmdShowBitmaps.Checked = this._renderBox.ShowBitmaps;
             // Assigning the text runs UpdateGrid, which writes the rounded display value back to
-            // the render box. With the metric format "0", a GridX of 10.4 at factor 1 becomes 10.
+            // the render box. With the metric format "0.##", a GridX of 10.4 at factor 1 stays 10.4.
+            string strGridY = (this._renderBox.GridY / this.fltDistanceFactor).ToString(strDD);
             this.txtGridX.Text = (this._renderBox.GridX / this.fltDistanceFactor).ToString(strDD);
-            this.txtGridY.Text = (this._renderBox.GridY / this.fltDistanceFactor).ToString(strDD);
+            this.txtGridY.Text = strGridY;
             this.colorGrid.Color = this._renderBox.GridColor;
             this.cmdRedlineVisible.Checked = this._renderBox.ShowAnnotations;
             this.cmdLockBitmap.Checked = this._renderBox.Redlines.LockBitmaps;
