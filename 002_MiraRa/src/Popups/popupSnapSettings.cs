@@ -18,7 +18,7 @@ namespace MiraRa.Popups
 		}
 		public void LoadSettings()
 		{
-			string format = "0";
+			string format = "0.##";
 			if (this._renderBox.ScaleMode == ScaleUnits.Imperial)
 			{
 				format = "0.00";
