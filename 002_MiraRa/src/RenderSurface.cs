@@ -306,6 +306,8 @@ namespace MiraRa
             this.Angle = Source.Angle;
             this.Alignment = Source.Alignment;
             this.Scale = Source.Scale;
+            this.ScaleMode = Source.ScaleMode;
+            this.AutoOrient = Source.AutoOrient;
         }
         //======================
 
@@ -349,11 +351,11 @@ namespace MiraRa
                             break;
                         case TextAlignmentEnum.CC: //Centered
                             ptMin = Point.Offset(-textSize.Width / 2, textSize.Height / 2);
-                            ptMax = Point.Offset(textSize.Width, -textSize.Height / 2);
+                            ptMax = Point.Offset(textSize.Width / 2, -textSize.Height / 2);
                             break;
                         case TextAlignmentEnum.CR: //Center Right
                             ptMin = Point.Offset(-textSize.Width, textSize.Height / 2);
-                            ptMax = Point.Offset(textSize.Width, -textSize.Height / 2);
+                            ptMax = Point.Offset(0, -textSize.Height / 2);
                             break;
                         case TextAlignmentEnum.BL: //Bottom Left
                             ptMin = Point.Offset(0, textSize.Height);
@@ -361,11 +363,11 @@ namespace MiraRa
                             break;
                         case TextAlignmentEnum.BC: //Bottom Center
                             ptMin = Point.Offset(-textSize.Width / 2, textSize.Height);
-                            ptMax = Point.Offset(textSize.Width, 0);
+                            ptMax = Point.Offset(textSize.Width / 2, 0);
                             break;
                         case TextAlignmentEnum.BR: //Bottom Right
                             ptMin = Point.Offset(-textSize.Width, textSize.Height);
-                            ptMax = Point.Offset(textSize.Width, 0);
+                            ptMax = Point.Offset(0, 0);
                             break;
                     }
                 }
