@@ -49,8 +49,8 @@ namespace MiraRa
         }
 
         /// <summary>
-        /// Expects at least one polygon. The first path seeds the region and the rest are unioned
-        /// into it, so areas where polygons overlap are filled once.
+        /// Draws nothing when there are no polygons. The first path seeds the region and the rest
+        /// are unioned into it, so areas where polygons overlap are filled once.
         /// </summary>
         public override void Draw(RenderSurface Surface, Graphics dc)
         {
@@ -66,6 +66,10 @@ namespace MiraRa
                 {
                     r.Union(gp);
                 }
+            }
+            if (r == null)
+            {
+                return;
             }
             dc.FillRegion(_fillStyle, r);
         }
