@@ -455,7 +455,9 @@ namespace MiraRa
             // The distance is measured from the start angle to the angle of the point, then turned
             // into arc length with r * radians.
             double Angle = StartAngle - CenterCircle.Angle(RefPoint);
-            return Math.Abs(Radius * esgMath.Radians(Angle));
+            if (ArcDirection != ArcDirections.Clockwise)
+                Angle = -Angle;
+            return Math.Abs(Radius * esgMath.Radians(esgMath.FixAngle(Angle)));
         }
 
         //
@@ -466,9 +468,8 @@ namespace MiraRa
         public esgPoint PointAlongArc(double Distance)
         {
             double Angle = esgMath.Degrees(Distance / Radius);
-            // The direction of travel comes from comparing the raw start and end angles, not from
-            // ArcDirection.
-            if (this.StartAngle < this.EndAngle)
+            // The direction of travel comes from ArcDirection.
+            if (this.ArcDirection != ArcDirections.Clockwise)
             {
                 return CenterCircle.Project(Radius, StartAngle + Angle);
             }
@@ -538,10 +539,9 @@ namespace MiraRa
         {
             esgLine l = new esgLine(Start, End);
             esgPoint c = l.Center;
-            // This always offsets the center by -90 degrees, so it assumes the clockwise side
-            // whatever ArcDirection is.
+            // The center is offset to the side given by ArcDirection.
             double Radius = (Math.Pow(l.Length, 2) + 4 * Math.Pow(this.Height, 2)) / (8 * this.Height);
-            esgPoint ptCenter = esgMath.OffsetDistanceDegrees(c, Radius - Height, l.Angle - 90);
+            esgPoint ptCenter = esgMath.OffsetDistanceDegrees(c, Radius - Height, l.Angle - (90 * (int)ArcDirection));
             esgPolyline p = new esgPolyline(Start);
             p.LineStyle = Pens.LightBlue;
             double Ang = esgMath.Angle(ptCenter, this.Start);
@@ -549,7 +549,11 @@ namespace MiraRa
             double Angle2 = esgMath.Angle(ptCenter, this.Start);
             double sweep;
 
-            if (Ang > Angle)
+            if (ArcDirection != ArcDirections.Clockwise)
+            {
+                sweep = (Angle > Ang) ? Angle - Ang : Angle + (360 - Ang);
+            }
+            else if (Ang > Angle)
             {
                 sweep = Ang - Angle;
             }
@@ -557,12 +561,13 @@ namespace MiraRa
             {
                 sweep = Ang + (360 - Angle);
             }
+            double Step = (ArcDirection == ArcDirections.Clockwise) ? .5 : -.5;
             // The half-degree added here is taken off on the first pass, so the first sampled
             // point is exactly at Start.
-            Angle2 = Angle2 + .5;     // Half degree resolution
+            Angle2 = Angle2 + Step;     // Half degree resolution
             while (sweep > 0)
             {
-                Angle2 = Angle2 - .5;
+                Angle2 = Angle2 - Step;
                 sweep = sweep - .5;
                 p.Points.Add(ptCenter.Project(Radius, Angle2));
             }
