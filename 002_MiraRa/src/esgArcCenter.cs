@@ -318,9 +318,9 @@ namespace MiraRa
 			{
 				double distance1 = esgMath.Distance(TheLine.Start, ptIntercept);
 				double distance2 = esgMath.Distance(TheLine.Start, ptIntercept2);
-				esgPoint origin = default(esgPoint);
-				double sweepStart = 0.0;
-				double sweepDegrees = 0.0;
+				esgPoint origin = Center;
+				double sweepStart = AngleStart;
+				double sweepDegrees = Sweep;
 				if (!AngleOnSweep(esgMath.Angle(origin, ptIntercept), sweepStart, sweepDegrees) || !TheLine.OnSegment(ref ptIntercept))
 				{
 					ptIntercept.Invalidate();
