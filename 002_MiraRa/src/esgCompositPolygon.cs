@@ -213,6 +213,7 @@ namespace MiraRa
         public override void Draw(RenderSurface Surface, Graphics dc)
         {
             GraphicsPath gp = ConstructPath(Surface);
+            gp.CloseFigure();
 
             // The fill is painted before the outline so that the fill never covers the line.
             if (FillStyle != null)
