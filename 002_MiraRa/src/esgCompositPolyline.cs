@@ -201,7 +201,7 @@ namespace MiraRa
         }
 
         public void AddRelativePoint(double Distance, float Angle, PointTypes PointType = PointTypes.Vertex)
-        { base.AddRelativePoint(Distance, Angle); }
+        { AddPoint(LastPoint.Project(Distance, Angle, PointType)); }
 
         /// <summary>
         /// returns composite geometry object list
