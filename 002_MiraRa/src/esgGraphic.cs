@@ -142,6 +142,9 @@ namespace MiraRa
             Tag = Source.Tag;
             Selected = Source.Selected;
             Reflective = Source.Reflective;
+            Refractive = Source.Refractive;
+            VelocityLong = Source.VelocityLong;
+            VelocityShear = Source.VelocityShear;
             Locked = Source.Locked;
             FitIgnore = Source.FitIgnore;
             AbsorbRay = Source.AbsorbRay;
