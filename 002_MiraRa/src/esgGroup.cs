@@ -192,7 +192,7 @@ namespace MiraRa
 			}
 		}
 		/// <summary>
-		/// FlipH and FlipV leave Start and End as they were. Move, Scale and Rotate refresh them.
+		/// FlipH, FlipV, Move, Scale and Rotate refresh Start and End.
 		/// </summary>
 		public override void FlipH(esgPoint Center)
 		{
@@ -200,6 +200,7 @@ namespace MiraRa
 			{
 				current.FlipH(Center);
 			}
+			this.RefreshExtents();
 		}
 		public override void FlipV(esgPoint Center)
 		{
@@ -207,6 +208,7 @@ namespace MiraRa
 			{
 				current.FlipV(Center);
 			}
+			this.RefreshExtents();
 		}
 		/// <summary>
 		/// Eight resize handles, numbered clockwise from the top-left: corners are 1, 3, 5 and 7,
@@ -360,8 +362,9 @@ namespace MiraRa
 		/// <summary>
 		/// A dragged handle scales the members about the opposite handle. For example, dragging 2
 		/// scales Y about 6. Corner handles keep the aspect ratio by using the larger factor: a
-		/// 10x20 box dragged to 15x25 gives 1.5 and 1.25, and both become 1.5. A zero old width or
-		/// height gives an infinite or NaN factor.
+		/// 10x20 box dragged to 15x25 gives 1.5 and 1.25, and both become 1.5. On a corner handle a
+		/// zero old width or height takes the other factor; on an edge handle a zero old distance
+		/// gives an infinite or NaN factor.
 		/// </summary>
 		public override void MoveHandleTo(esgPoint point, int handleNumber)
 		{
@@ -380,7 +383,7 @@ namespace MiraRa
 						esgRectangle newBox = new esgRectangle(anchor, point);
 						scaleX = newBox.Width / oldBox.Width;
 						scaleY = newBox.Height / oldBox.Height;
-						if (scaleY < scaleX)
+						if (oldBox.Height == 0 || (oldBox.Width != 0 && scaleY < scaleX))
 						{
 							scaleY = scaleX;
 						}
@@ -403,7 +406,7 @@ namespace MiraRa
 						esgRectangle newBox = new esgRectangle(anchor, point);
 						scaleX = newBox.Width / oldBox.Width;
 						scaleY = newBox.Height / oldBox.Height;
-						if (scaleY < scaleX)
+						if (oldBox.Height == 0 || (oldBox.Width != 0 && scaleY < scaleX))
 						{
 							scaleY = scaleX;
 						}
@@ -426,7 +429,7 @@ namespace MiraRa
 						esgRectangle newBox = new esgRectangle(anchor, point);
 						scaleX = newBox.Width / oldBox.Width;
 						scaleY = newBox.Height / oldBox.Height;
-						if (scaleY < scaleX)
+						if (oldBox.Height == 0 || (oldBox.Width != 0 && scaleY < scaleX))
 						{
 							scaleY = scaleX;
 						}
@@ -449,7 +452,7 @@ namespace MiraRa
 						esgRectangle newBox = new esgRectangle(anchor, point);
 						scaleX = newBox.Width / oldBox.Width;
 						scaleY = newBox.Height / oldBox.Height;
-						if (scaleY < scaleX)
+						if (oldBox.Height == 0 || (oldBox.Width != 0 && scaleY < scaleX))
 						{
 							scaleY = scaleX;
 						}
