@@ -48,12 +48,11 @@ namespace MiraRa
 		}
 
 		/// <summary>
-		/// This calls itself with the same arguments, so it never returns; the stack overflows as
-		/// soon as it is called.
+		/// This draws the point in red without a label.
 		/// </summary>
 		public void DebugPoint(esgPoint pt)
 		{
-			DebugPoint(pt);
+			DebugPoint(pt, Color.Red, false, "");
 		}
 
 		public void DebugPoint(esgPoint pt, Color color, bool Label, string Annotation)
@@ -453,7 +452,7 @@ namespace MiraRa
 		}
 
 		/// <summary>
-		/// Items are collected from the top down and then appended, so they come out in reverse of
+		/// Items are collected from the top down and then appended from the bottom up, so they keep
 		/// their original relative order.
 		/// </summary>
 		public bool MoveSelectedToFront()
@@ -467,7 +466,7 @@ namespace MiraRa
 					RemoveAt(I);
 				}
 			}
-			for (int I = 0; I <= TempLayer.Count - 1; I++)
+			for (int I = TempLayer.Count - 1; I >= 0; I += -1)
 			{
 				this.Add(TempLayer[I]);
 			}
@@ -736,13 +735,13 @@ namespace MiraRa
 
 		public void AddDimenstion(string Caption, esgPoint Start, esgPoint End, double Offset, double Handle, TextAlignmentEnum TextAlignment, Color TextColor, Color LineColor, float TextScale)
 		{
-			// Only X is swapped, so the line runs left to right. The Y values and the callers'
-			// point objects are changed in place.
+			// The points are swapped, so the line runs left to right. The callers' point objects
+			// are not changed.
 			if (Start.X > End.X)
 			{
-				double BufferSwap = Start.X;
-				Start.X = End.X;
-				End.X = BufferSwap;
+				esgPoint BufferSwap = Start;
+				Start = End;
+				End = BufferSwap;
 			}
 
 			esgLine l = new esgLine(Start, End);
