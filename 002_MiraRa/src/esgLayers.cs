@@ -577,9 +577,8 @@ namespace MiraRa {
                             if (!this.ContainsLayerName(name)) {
                                 layer = new esgLayer(name);
                                 layer.ID = sytarexXML.GetAttribute(node, "ID");
-                                // Stores the raw attribute, so a blank name ends up blank even
-                                // though the layer was looked up as Clipboard.
-                                layer.Name = sytarexXML.GetAttribute(node, "LayerName");
+                                // Stores the looked-up name, so a blank name is kept as Clipboard.
+                                layer.Name = name;
                                 layer.Visible = sytarexXML.GetAttributeBool(node, "Visible", true);
                                 layer.Locked = sytarexXML.GetAttributeBool(node, "Locked", false);
                                 this.Add(layer);
