@@ -79,6 +79,8 @@ namespace MiraRa
         {
             Center = Source.Center;
             Radius = Source.Radius;
+            Scaled = Source.Scaled;
+            Style = Source.Style;
             base.Copy(Source);
         }
 
