@@ -102,6 +102,7 @@ namespace MiraRa
                 cWidth = (float)(Surface.Width / Surface.Extents.Width * 0.8F);
                 adjCap = new AdjustableArrowCap(cWidth, cWidth, false);
                 dPen.CustomEndCap = adjCap;
+                adjCap.Dispose();
 
                 PointF[] Pts = Surface.TransWorldToView(Points);
 
@@ -147,15 +148,17 @@ namespace MiraRa
                     {
                         string LengthText = Surface.GetPolyDimensionFormat(Length);
 
-                        Font font = new Font("Arial Unicode MS", PxSc * _TextScale * Surface.TextScale,
-                            GraphicsUnit.Pixel);
+                        using (Font font = new Font("Arial Unicode MS", PxSc * _TextScale * Surface.TextScale,
+                            GraphicsUnit.Pixel))
+                        using (SolidBrush brush = new SolidBrush(_TextColor))
+                        {
+                            sf.Alignment = StringAlignment.Center;
+                            // With Far line alignment, the text sits just above the midpoint of the
+                            // last segment instead of across it.
+                            sf.LineAlignment = StringAlignment.Far;
 
-                        sf.Alignment = StringAlignment.Center;
-                        // With Far line alignment, the text sits just above the midpoint of the
-                        // last segment instead of across it.
-                        sf.LineAlignment = StringAlignment.Far;
-
-                        dc.DrawString(LengthText, font, new SolidBrush(_TextColor), 0, 0, sf);
+                            dc.DrawString(LengthText, font, brush, 0, 0, sf);
+                        }
                     }
                 }
 
