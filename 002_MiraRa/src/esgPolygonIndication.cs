@@ -131,7 +131,8 @@ namespace MiraRa
                               && fontSize.Width > 1)
             {
                 currentFontScale *= 0.99f;
-                font = new Font("Arial Unicode MS", initialFontSize * currentFontScale * Surface.TextScale / 2, GraphicsUnit.Pixel);
+                font.Dispose();
+                font = new Font("Arial Unicode MS", initialFontSize * currentFontScale * Surface.TextScale, GraphicsUnit.Pixel);
                 fontSize = dc.MeasureString(Text, font);                         
             }
 
@@ -152,6 +153,7 @@ namespace MiraRa
             }
 
 
+            font.Dispose();
             dc.ResetTransform();
             dc.Transform = m;
             
