@@ -128,8 +128,8 @@ namespace MiraRa
                     // The "from" velocity always comes from the entry that was on top before this
                     // hit. When leaving a medium, the "to" velocity comes from the medium now
                     // exposed.
-                    reflVelFrom = objPreviousGeometry.Velocity;
-                    reflVelTo = objCurrentGeometryLocal.Velocity;
+                    reflVelFrom = objPreviousGeometry != null ? objPreviousGeometry.Velocity : 1f;
+                    reflVelTo = objCurrentGeometryLocal != null ? objCurrentGeometryLocal.Velocity : 1f;
                 }
                 if (blnRefract)
                 {
