@@ -44,9 +44,10 @@ namespace MiraRa
             // Another convenience constructor.  The RectangleF object does the job here...
             CanRayTrace = true;
             this.Start.X = rect.X;
-            this.Start.Y = rect.Y;
+            this.Start.Y = rect.Y + rect.Height / 2;
             this.End.X = rect.X + rect.Width;
-            this.End.Y = rect.Y + rect.Height;
+            this.End.Y = rect.Y + rect.Height / 2;
+            this.Height = rect.Height;
         }
 
         public override esgGraphic Clone()
@@ -962,8 +963,8 @@ namespace MiraRa
             }
             else
             {
-                // Otherwise the line comparison decides.
-                return (base.IsGeometryDuplicate(Compare));
+                // Otherwise the line comparison and the Height decide.
+                return (base.IsGeometryDuplicate(Compare) && ((esgRectangle2)Compare).Height == Height);
             }
         }
     }
