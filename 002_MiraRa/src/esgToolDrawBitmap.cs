@@ -17,6 +17,10 @@ internal class esgToolDrawBitmap : esgTool
 
 	public override void Stop(RenderSurface Surface)
 	{
+		if (this.theBitmap != null && this.intPoints < 2)
+		{
+			Surface.Redlines.CurrentLayer.Remove(this.theBitmap);
+		}
 	}
 
 	public override Cursor ToolCursor()
