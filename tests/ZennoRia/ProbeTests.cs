@@ -147,6 +147,10 @@ namespace Tests.ZennoRia.Probes
             PABeamsetSingle single = new PABeamsetSingle(Program.Piece, probe);
             single.RefractedAngle = 60;
             AssertBeams(single, new double[] { 60 }, 0);
+            // Started on the last element, the aperture shrinks to 2 and runs past the end.
+            single.StartElement = 64;
+            single.FitToTransducer();
+            Assert.Equal(Enumerable.Range(1, 64).Select(e => e == 64), single.TxElementUsage);
 
             PABeamsetReference reference = new PABeamsetReference(Program.Piece, probe);
             reference.RefractedAngle = 45;

@@ -89,6 +89,35 @@ namespace Tests.MiraRa.Geometry
         }
 
         [Fact]
+        public void ArcsRunTheirOwnWay()
+        {
+            // Clockwise from (0, 10) through (2, 5) to (0, 0), across 0 degrees about its centre.
+            esgArc3pt arc = new esgArc3pt(new esgPoint(0, 10), new esgPoint(0, 0), new esgPoint(2, 5));
+            esgPoint middle = arc.PointAlongArc(arc.ArcLength / 2);
+            Assert.Equal(2, middle.X, 6);
+            Assert.Equal(5, middle.Y, 6);
+            Assert.Equal(arc.ArcLength * 3 / 4, arc.Distance(arc.PointAlongArc(arc.ArcLength * 3 / 4)), 3);
+
+            // Counterclockwise, bulging below its chord.
+            arc = new esgArc3pt(new esgPoint(0, 0), new esgPoint(10, 0), new esgPoint(5, -2));
+            foreach (esgPoint p in arc.Polyline().Points)
+                Assert.Equal(arc.Radius, arc.CenterCircle.Distance(p), 6);
+        }
+
+        [Fact]
+        public void GroupOfLevelLinesScalesByItsWidthAndKeepsItsBoundsOnAFlip()
+        {
+            esgGroup group = new esgGroup();
+            group.Add(new esgLine(0, 0, 10, 0));
+            group.Add(new esgLine(0, 0, 5, 0));
+            group.MoveHandleTo(new esgPoint(20, 0), 5);
+            Assert.Equal(new esgPoint(20, 0), ((esgLine)group.Graphics[0]).End);
+            group.FlipH(new esgPoint(30, 0));
+            Assert.Equal(40, group.Start.X, 6);
+            Assert.Equal(60, group.End.X, 6);
+        }
+
+        [Fact]
         public void RectangleCornersFollowAFlip()
         {
             esgRectangle box = new esgRectangle(new esgPoint(0, 5), new esgPoint(10, 0));

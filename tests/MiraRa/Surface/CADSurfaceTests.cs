@@ -25,5 +25,23 @@ namespace Tests.MiraRa.Surface
                 Assert.Equal(-5, line.End.Y, 6);
             }
         }
+
+        [Fact]
+        public void ClosePolylineTurnsTheSelectedPolylineIntoAPolygon()
+        {
+            using (CADSurface cad = new CADSurface())
+            {
+                cad.Redlines.Add(new esgLayer("Drawing"));
+                cad.Redlines.Add(new esgLayer("Notes"));
+                esgPolyline path = new esgPolyline(new esgPoint(0, 0), new esgPoint(10, 0), new esgPoint(10, 10));
+                path.Selected = true;
+                cad.Redlines.CurrentLayer.Add(path);
+
+                ((System.Windows.Forms.ToolStripMenuItem)typeof(CADSurface).GetField("cmdRedlineClosePolyline",
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(cad)).PerformClick();
+
+                Assert.IsType<esgPolygon>(Assert.Single(cad.Redlines.CurrentLayer));
+            }
+        }
     }
 }
