@@ -48,7 +48,7 @@ namespace MiraRa
 			{
 				// After the first click the last point trails the cursor.
 				theLine.Points[theLine.Points.Count - 1] = e.Snap;
-				Surface.ToolTipText(string.Format("{0}:   {1}mm   {2:0.0}°", theLine.NumSegments, Math.Round(theLine.LastSegment().Length, 1), Math.Round((double)theLine.LastSegment().Angle, 1)));
+				Surface.ToolTipText(string.Format("{0}:   {1}mm   {2:0.0}°", theLine.NumSegments, Math.Round(theLine.LastSegment().Length, 1), Math.Round(theLine.LastSegment().Angle, 1)));
 			}
 		}
 

@@ -67,7 +67,7 @@ internal class esgArc3ptDimension : esgArc3pt, IGeometryText
 		int arcDirection = (int)this.ArcDirection;
 		// ArcDirection is cast to int and multiplied by 90, so the offset is taken perpendicular
 		// to Angle on the side the direction selects.
-		obj[2] = this.Center.Project(height, (double)(this.Angle + 90 * arcDirection));
+		obj[2] = this.Center.Project(height, this.Angle + 90 * arcDirection);
 		obj[3] = cc.Project(num, this.StartAngle);
 		obj[4] = cc.Project(num, this.EndAngle);
 		return obj;
@@ -183,11 +183,11 @@ internal class esgArc3ptDimension : esgArc3pt, IGeometryText
 		RectangleF rect = new RectangleF((float)(cc.X - num), (float)(cc.Y - num), (float)(num * 2.0), (float)(num * 2.0));
 		// A full circle or a collapsed view rectangle skips the arc, leaving only the two
 		// extension lines in the path.
-		if ((double)sweep < 360.0 && !(rect.Width <= 0f) && !(rect.Height <= 0f))
+		if (sweep < 360.0 && !(rect.Width <= 0f) && !(rect.Height <= 0f))
 		{
 			// The angle is mirrored (360 - a) because view Y runs downward, so GDI+ arc angles
 			// turn the other way.
-			sweep2 = (float)esgMath.FixAngle(360.0 - (double)sweep2);
+			sweep2 = (float)esgMath.FixAngle(360.0 - sweep2);
 			this.AreaPath.AddArc(rect, sweep2, sweep);
 		}
 		this.AreaPath.AddLine((Point)esgLine2.Start, (Point)esgLine2.End);

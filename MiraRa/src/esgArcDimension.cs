@@ -57,8 +57,8 @@ namespace MiraRa
 			{
 				offset = -offset;
 			}
-			esgLine startHandle = new esgLine(Center.Project(Radius, AngleStart), Center.Project(Radius + HandleHeight / 2.0 + (double)offset, AngleStart));
-			esgLine endHandle = new esgLine(Center.Project(Radius, AngleEnd), Center.Project(Radius + HandleHeight / 2.0 + (double)offset, AngleEnd));
+			esgLine startHandle = new esgLine(Center.Project(Radius, AngleStart), Center.Project(Radius + HandleHeight / 2.0 + offset, AngleStart));
+			esgLine endHandle = new esgLine(Center.Project(Radius, AngleEnd), Center.Project(Radius + HandleHeight / 2.0 + offset, AngleEnd));
 			if (!HideStartHandle)
 			{
 				dc.DrawLine(LineStyle, Surface.TransWorldToView(startHandle.Start), Surface.TransWorldToView(startHandle.End));
@@ -83,7 +83,7 @@ namespace MiraRa
 			startAngle = (float)esgMath.FixAngle(360f - startAngle);
 			// Pixels per world unit, so arrowheads and text keep a fixed size in world units when
 			// zooming.
-			float viewScale = (float)((double)Surface.Width / Surface.Extents.Width);
+			float viewScale = (float)(Surface.Width / Surface.Extents.Width);
 			float capSize = viewScale * 0.8f;
 			using (Pen pen = (Pen)LineStyle.Clone())
 			{

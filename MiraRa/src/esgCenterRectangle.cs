@@ -100,7 +100,7 @@ namespace MiraRa
         {
             get
             {
-                return Center.Project((double)(Size.Height / 2 + 2), 90 - Angle, PointTypes.Vertex);
+                return Center.Project(Size.Height / 2 + 2, 90 - Angle, PointTypes.Vertex);
             }
         }
 

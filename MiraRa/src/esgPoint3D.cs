@@ -105,7 +105,7 @@ namespace MiraRa
 		public static implicit operator esgPoint3D(esgPoint Value)
 		{
 			// The depth coordinate is set to 0, and it is dropped again when converting back.
-			return new esgPoint3D((double)Value.X, (double)Value.Y, 0);
+			return new esgPoint3D(Value.X, Value.Y, 0);
 		}
 		public static implicit operator esgPoint(esgPoint3D Value)
 		{
@@ -113,7 +113,7 @@ namespace MiraRa
 		}
 		public static implicit operator esgPoint3D(PointF Value)
 		{
-			return new esgPoint3D((double)Value.X, (double)Value.Y, 0);
+			return new esgPoint3D(Value.X, Value.Y, 0);
 		}
 		public static implicit operator PointF(esgPoint3D Value)
 		{
@@ -121,7 +121,7 @@ namespace MiraRa
 		}
 		public static implicit operator esgPoint3D(Point Value)
 		{
-			return new esgPoint3D((double)Value.X, (double)Value.Y, 0);
+			return new esgPoint3D(Value.X, Value.Y, 0);
 		}
 		public static implicit operator Point(esgPoint3D Value)
 		{
@@ -194,7 +194,7 @@ namespace MiraRa
 		/// <returns>New esgPoint with offset x,y values</returns>
 		public esgPoint Offset(esgPoint Point)
 		{
-			return new esgPoint((double)(this.X + Point.X), (double)(this.Y + Point.Y), PointTypes.Vertex);
+			return new esgPoint(this.X + Point.X, this.Y + Point.Y, PointTypes.Vertex);
 
 		}
 		/// <summary>

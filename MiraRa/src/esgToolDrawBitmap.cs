@@ -79,7 +79,7 @@ internal class esgToolDrawBitmap : esgTool
 				this.theBitmap.Start = e.Snap;
 				// Default size is a tenth of the image pixel size, with Y decreasing; e.g. 640x480
 				// gives 64 by 48 units.
-				this.theBitmap.End = new esgPoint(e.Snap.X + (double)(this.theBitmap.Bitmap.Image.Width / 10), e.Snap.Y - (double)(this.theBitmap.Bitmap.Image.Height / 10));
+				this.theBitmap.End = new esgPoint(e.Snap.X + this.theBitmap.Bitmap.Image.Width / 10, e.Snap.Y - this.theBitmap.Bitmap.Image.Height / 10);
 				Surface.RaisePrompt("Select the end point of the bitmap.");
 			}
 			else if (this.intPoints == 2)

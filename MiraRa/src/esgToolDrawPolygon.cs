@@ -47,7 +47,7 @@ namespace MiraRa
             {
                 theLine.Points[theLine.Points.Count - 1] = e.Snap;
                 theLine.Invalidate();
-                Surface.ToolTipText(string.Format("{0}:   {1}mm   {2:0.0}°", theLine.NumSegments, Math.Round(theLine.LastSegment().Length, 1), Math.Round((double)theLine.LastSegment().Angle, 1)));
+                Surface.ToolTipText(string.Format("{0}:   {1}mm   {2:0.0}°", theLine.NumSegments, Math.Round(theLine.LastSegment().Length, 1), Math.Round(theLine.LastSegment().Angle, 1)));
             }
         }
 

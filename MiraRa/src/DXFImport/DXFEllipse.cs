@@ -47,12 +47,12 @@ namespace DXFImport
 				{
 					// Group codes 41 and 42 arrive in radians and are stored in degrees. For
 					// example, pi becomes 180.
-					this.startAngle = (float)((double)this.Converter.FloatValue() * 180.0 / 3.1415926535897931);
+					this.startAngle = (float)(this.Converter.FloatValue() * 180.0 / Math.PI);
 				}
 				break;
 				case 42:
 				{
-					this.endAngle = (float)((double)this.Converter.FloatValue() * 180.0 / 3.1415926535897931);
+					this.endAngle = (float)(this.Converter.FloatValue() * 180.0 / Math.PI);
 				}
 				break;
 				// Codes 50 and 51 are ignored rather than passed to the base reader, so the angles
@@ -69,8 +69,8 @@ namespace DXFImport
 		{
 			// The radius is the length of the major axis and the angle is its direction in
 			// radians. For example, radPt (3, 4) gives radius 5.
-			this.radius = (float)Math.Sqrt((double)(this.radPt.X * this.radPt.X + this.radPt.Y * this.radPt.Y));
-			this.angle = (float)Math.Atan2((double)this.radPt.Y, (double)this.radPt.X);
+			this.radius = (float)Math.Sqrt(this.radPt.X * this.radPt.X + this.radPt.Y * this.radPt.Y);
+			this.angle = (float)Math.Atan2(this.radPt.Y, this.radPt.X);
 			base.Loaded();
 		}
 		public override void Params()
@@ -81,7 +81,7 @@ namespace DXFImport
 			this.B = this.A * this.ratio;
 			// These are the sine and cosine of the major-axis direction. A radius near zero falls
 			// back to sin 1 and cos 0 instead of dividing by zero.
-			if ((double)Math.Abs(this.radius) > 1E-10)
+			if (Math.Abs(this.radius) > 1E-10)
 			{
 				this.ASin = this.radPt.Y / this.radius;
 				this.ACos = this.radPt.X / this.radius;

@@ -27,7 +27,7 @@ namespace MiraRa.Popups
 			// The factor must be set before the text box is filled, because assigning
 			// txtSnapTolerance.Text raises TextChanged, which multiplies by this factor and writes
 			// the tolerance back.
-			this.fltDistanceFactor = (double)this._renderBox.ScaleDistanceValue(1.0);
+			this.fltDistanceFactor = this._renderBox.ScaleDistanceValue(1.0);
 			this.cmdSnapOrtho.Checked = this._renderBox._blnSnapOrtho;
 			this.cmdRedlineSnapGrid.Checked = this._renderBox._blnSnapGrid;
 			this.cmdRedlineSnapMidpoint.Checked = this._renderBox._blnSnapMidPoint;
@@ -36,7 +36,7 @@ namespace MiraRa.Popups
 			this.cmdRedlineSnapAlign.Checked = this._renderBox._blnSnapAlignment;
 			// The stored tolerance is shown in display units. For example, a factor of 2.0 and a
 			// stored 10 show "5", or "5.00" in imperial.
-			this.txtSnapTolerance.Text = ((double)this._renderBox.SnapTolerance / this.fltDistanceFactor).ToString(format);
+			this.txtSnapTolerance.Text = (this._renderBox.SnapTolerance / this.fltDistanceFactor).ToString(format);
 			this.lblSnapTolerance.Text = string.Format("Tolerance ({0})", this._renderBox.ScaleMode);
 			// Setting this text raises TextChanged, which writes the value back to the surface.
 			this.cboOrthoTolerance.Text = this._renderBox.OrthoTolerance.ToString();
@@ -82,7 +82,7 @@ namespace MiraRa.Popups
 				// Input that fails to parse, such as empty or partly typed text, is ignored and
 				// the previous tolerance is kept. The minimum clamps only the stored value, not
 				// the text shown.
-				this._renderBox.SnapTolerance = (float)((double)float.Parse(this.txtSnapTolerance.Text) * this.fltDistanceFactor);
+				this._renderBox.SnapTolerance = (float)(float.Parse(this.txtSnapTolerance.Text) * this.fltDistanceFactor);
 				if (this._renderBox.SnapTolerance < this._fltMinScale)
 				{
 					this._renderBox.SnapTolerance = this._fltMinScale;

@@ -456,7 +456,7 @@ namespace ZennoRia.PA
           // Tilt from seating a chord of length L on a circle of radius r: 90 - acos(L/2/r). For
           // example, L=40 and r=40 give 90-75.5 = 14.5 degrees. If L/2 exceeds r, Acos returns
           // NaN.
-          float pinDelta = (float)(90 - MiraRa.esgMath.Degrees(Math.Acos((double)(length / 2 / od))));
+          float pinDelta = (float)(90 - MiraRa.esgMath.Degrees(Math.Acos(length / 2 / od)));
           if (!HasWedge && !Transducer.TransducerReversed)
             pinDelta = -pinDelta;
           // Converts FrontPosition, an arc length along the surface, into degrees around the
@@ -475,7 +475,7 @@ namespace ZennoRia.PA
           float id = Program.Piece.ID / 2;
           // On the inner wall the tilt is taken past 90 (90 + acos), so the face points toward the
           // centre. For example, L=40 and r=40 give 165.5 degrees.
-          float pinDelta = (float)(90 + MiraRa.esgMath.Degrees(Math.Acos((double)(length / 2 / id))));
+          float pinDelta = (float)(90 + MiraRa.esgMath.Degrees(Math.Acos(length / 2 / id)));
           if (!HasWedge && !Transducer.TransducerReversed)
             pinDelta = -pinDelta;
           float posDelta = (float)(360 * FrontPosition / (2 * Math.PI * id));
