@@ -40,8 +40,8 @@ namespace MiraRa.Geometry
                 return base.ConvertFrom(context, culture, value);
             }
             // A blank or whitespace-only string yields null, not a point.
-            string text2 = text.Trim();
-            if (text2.Length == 0)
+            string trimmed = text.Trim();
+            if (trimmed.Length == 0)
             {
                 return null;
             }
@@ -49,30 +49,30 @@ namespace MiraRa.Geometry
             {
                 culture = CultureInfo.CurrentCulture;
             }
-            char ch = ',';
+            char separator = ',';
             char listSeparator = culture.TextInfo.ListSeparator[0];
-            if (text2.IndexOf(listSeparator) >= 0)
+            if (trimmed.IndexOf(listSeparator) >= 0)
             {
-                ch = listSeparator;
+                separator = listSeparator;
             }
             // Splits on the culture's list separator when the text contains it and otherwise on a
             // comma, so each part must not itself contain the separator. Each part is parsed as a
             // double in the given culture.
-            string[] strArray = text2.Split(new char[] { ch });
-            double[] numArray = new double[strArray.Length];
+            string[] parts = trimmed.Split(new char[] { separator });
+            double[] values = new double[parts.Length];
             TypeConverter converter = TypeDescriptor.GetConverter(typeof(double));
-            for (int i = 0; i < numArray.Length; i++)
+            for (int i = 0; i < values.Length; i++)
             {
-                numArray[i] = (double)converter.ConvertFromString(context, culture, strArray[i]);
+                values[i] = (double)converter.ConvertFromString(context, culture, parts[i]);
             }
             // The count is checked only after every part is parsed. A non-numeric part throws from
             // the double converter first, while "1,2,3" parses and then fails here.
-            if (numArray.Length != 2)
+            if (values.Length != 2)
             {
                 throw new ArgumentException("TextParseFailedFormat");
             }
             // Points parsed from text are always of type Vertex.
-            return new esgPoint(numArray[0], numArray[1], PointTypes.Vertex);
+            return new esgPoint(values[0], values[1], PointTypes.Vertex);
         }
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
@@ -94,18 +94,18 @@ namespace MiraRa.Geometry
                     // the list separator is a comma.
                     string separator = culture.TextInfo.ListSeparator + " ";
                     TypeConverter converter = TypeDescriptor.GetConverter(typeof(int));
-                    string[] textArray = new string[] { converter.ConvertToString(context, culture, p.X), converter.ConvertToString(context, culture, p.Y) };
-                    return string.Join(separator, textArray);
+                    string[] parts = new string[] { converter.ConvertToString(context, culture, p.X), converter.ConvertToString(context, culture, p.Y) };
+                    return string.Join(separator, parts);
                 }
                 if (destinationType == typeof(InstanceDescriptor))
                 {
-                    esgPoint p2 = (esgPoint)value;
+                    esgPoint p = (esgPoint)value;
                     // Produces a descriptor only if esgPoint has a constructor taking two ints.
                     // Otherwise control falls through to the base converter.
                     ConstructorInfo constructor = typeof(esgPoint).GetConstructor(new Type[] { typeof(int), typeof(int) });
                     if (constructor != null)
                     {
-                        return new InstanceDescriptor(constructor, new object[] { p2.X, p2.Y });
+                        return new InstanceDescriptor(constructor, new object[] { p.X, p.Y });
                     }
                 }
             }
@@ -118,14 +118,14 @@ namespace MiraRa.Geometry
             {
                 throw new ArgumentNullException("propertyValues");
             }
-            object obj2 = propertyValues["X"];
-            object obj3 = propertyValues["Y"];
+            object x = propertyValues["X"];
+            object y = propertyValues["Y"];
             // X and Y must both be boxed doubles. Ints or nulls are rejected.
-            if (((obj2 == null) || (obj3 == null)) || !(obj2 is double) || !(obj3 is double))
+            if (((x == null) || (y == null)) || !(x is double) || !(y is double))
             {
                 throw new ArgumentException("PropertyValueInvalidEntry");
             }
-            return new esgPoint((double)obj2, (double)obj3, PointTypes.Vertex);
+            return new esgPoint((double)x, (double)y, PointTypes.Vertex);
         }
 
         /// <summary>
