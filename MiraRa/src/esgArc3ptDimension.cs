@@ -52,8 +52,8 @@ internal class esgArc3ptDimension : esgArc3pt, IGeometryText
 	public override esgPoint[] BoundingPoints()
 	{
 		esgPoint cc = this.CenterCircle;
-		double num = this.Radius + this.HandleHeight;
-		esgPoint[] obj = new esgPoint[5]
+		double radius = this.Radius + this.HandleHeight;
+		esgPoint[] points = new esgPoint[5]
 		{
 			this.Start,
 			this.End,
@@ -67,10 +67,10 @@ internal class esgArc3ptDimension : esgArc3pt, IGeometryText
 		int arcDirection = (int)this.ArcDirection;
 		// ArcDirection is cast to int and multiplied by 90, so the offset is taken perpendicular
 		// to Angle on the side the direction selects.
-		obj[2] = this.Center.Project(height, this.Angle + 90 * arcDirection);
-		obj[3] = cc.Project(num, this.StartAngle);
-		obj[4] = cc.Project(num, this.EndAngle);
-		return obj;
+		points[2] = this.Center.Project(height, this.Angle + 90 * arcDirection);
+		points[3] = cc.Project(radius, this.StartAngle);
+		points[4] = cc.Project(radius, this.EndAngle);
+		return points;
 	}
 
 	public Color TextColor
@@ -166,31 +166,31 @@ internal class esgArc3ptDimension : esgArc3pt, IGeometryText
 		float sweep = this.Sweep;
 		// The extension lines run 2 units past the half handle height so the clickable area
 		// slightly overshoots the drawn tick.
-		esgLine esgLine = Surface.TransWorldToView(new esgLine(cc.Project(this.Radius, this.StartAngle), cc.Project(this.Radius + this.HandleHeight / 2.0 + 2.0, this.StartAngle)));
-		esgLine esgLine2 = Surface.TransWorldToView(new esgLine(cc.Project(this.Radius, this.EndAngle), cc.Project(this.Radius + this.HandleHeight / 2.0 + 2.0, this.EndAngle)));
-		this.AreaPath.AddLine((Point)esgLine.Start, (Point)esgLine.End);
-		float sweep2;
+		esgLine startHandle = Surface.TransWorldToView(new esgLine(cc.Project(this.Radius, this.StartAngle), cc.Project(this.Radius + this.HandleHeight / 2.0 + 2.0, this.StartAngle)));
+		esgLine endHandle = Surface.TransWorldToView(new esgLine(cc.Project(this.Radius, this.EndAngle), cc.Project(this.Radius + this.HandleHeight / 2.0 + 2.0, this.EndAngle)));
+		this.AreaPath.AddLine((Point)startHandle.Start, (Point)startHandle.End);
+		float arcStart;
 		if (this.ArcDirection == ArcDirections.Clockwise)
 		{
-			sweep2 = cc.Angle(this.Start);
+			arcStart = cc.Angle(this.Start);
 		}
 		else
 		{
-			sweep2 = cc.Angle(this.End);
+			arcStart = cc.Angle(this.End);
 		}
 		cc = (esgPoint)Surface.TransWorldToView(cc);
-		double num = Surface.TransWorldToView(this.Radius + this.HandleHeight / 2.0);
-		RectangleF rect = new RectangleF((float)(cc.X - num), (float)(cc.Y - num), (float)(num * 2.0), (float)(num * 2.0));
+		double radius = Surface.TransWorldToView(this.Radius + this.HandleHeight / 2.0);
+		RectangleF rect = new RectangleF((float)(cc.X - radius), (float)(cc.Y - radius), (float)(radius * 2.0), (float)(radius * 2.0));
 		// A full circle or a collapsed view rectangle skips the arc, leaving only the two
 		// extension lines in the path.
 		if (sweep < 360.0 && !(rect.Width <= 0f) && !(rect.Height <= 0f))
 		{
 			// The angle is mirrored (360 - a) because view Y runs downward, so GDI+ arc angles
 			// turn the other way.
-			sweep2 = (float)esgMath.FixAngle(360.0 - sweep2);
-			this.AreaPath.AddArc(rect, sweep2, sweep);
+			arcStart = (float)esgMath.FixAngle(360.0 - arcStart);
+			this.AreaPath.AddArc(rect, arcStart, sweep);
 		}
-		this.AreaPath.AddLine((Point)esgLine2.Start, (Point)esgLine2.End);
+		this.AreaPath.AddLine((Point)endHandle.Start, (Point)endHandle.End);
 		if (this.FillStyle == null)
 		{
 			try
@@ -229,10 +229,10 @@ internal class esgArc3ptDimension : esgArc3pt, IGeometryText
 		{
 			return false;
 		}
-		esgArc3ptDimension obj = (esgArc3ptDimension)Compare;
+		esgArc3ptDimension other = (esgArc3ptDimension)Compare;
 		// Text colour and scale are not compared, so dimensions differing only in text style count
 		// as duplicates.
-		if (this.Start == obj.Start && this.End == obj.End && this.Height == obj.Height && this.ArcDirection == obj.ArcDirection && this.HandleHeight == obj.HandleHeight)
+		if (this.Start == other.Start && this.End == other.End && this.Height == other.Height && this.ArcDirection == other.ArcDirection && this.HandleHeight == other.HandleHeight)
 		{
 			return true;
 		}

@@ -318,14 +318,11 @@ namespace MiraRa
 			{
 				double distance1 = esgMath.Distance(TheLine.Start, ptIntercept);
 				double distance2 = esgMath.Distance(TheLine.Start, ptIntercept2);
-				esgPoint origin = Center;
-				double sweepStart = AngleStart;
-				double sweepDegrees = Sweep;
-				if (!AngleOnSweep(esgMath.Angle(origin, ptIntercept), sweepStart, sweepDegrees) || !TheLine.OnSegment(ref ptIntercept))
+				if (!AngleOnSweep(esgMath.Angle(Center, ptIntercept), AngleStart, Sweep) || !TheLine.OnSegment(ref ptIntercept))
 				{
 					ptIntercept.Invalidate();
 				}
-				if (!AngleOnSweep(esgMath.Angle(origin, ptIntercept2), sweepStart, sweepDegrees) || !TheLine.OnSegment(ref ptIntercept2))
+				if (!AngleOnSweep(esgMath.Angle(Center, ptIntercept2), AngleStart, Sweep) || !TheLine.OnSegment(ref ptIntercept2))
 				{
 					ptIntercept2.Invalidate();
 				}
