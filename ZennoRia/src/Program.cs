@@ -22,7 +22,6 @@ using ZennoRia.Engine.Solvers;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Base;
 using MiraRa;
-using ZennoRia.UTObjects;
 using System.IO;
 namespace ZennoRia
 {
