@@ -735,8 +735,7 @@ namespace MiraRa
 
 		public void AddDimenstion(string Caption, esgPoint Start, esgPoint End, double Offset, double Handle, TextAlignmentEnum TextAlignment, Color TextColor, Color LineColor, float TextScale)
 		{
-			// The points are swapped, so the line runs left to right. The callers' point objects
-			// are not changed.
+			// The points are swapped, so the line runs left to right.
 			if (Start.X > End.X)
 			{
 				esgPoint BufferSwap = Start;

@@ -144,9 +144,6 @@ namespace MiraRa
             esgLine rval = Segment(Index);
             rval.Copy((esgGraphic)this);
             rval.Weight = Weight;
-            rval.Refractive = Refractive;
-            rval.VelocityLong = VelocityLong;
-            rval.VelocityShear = VelocityShear;
             rval.MaterialName = MaterialName;
             rval.CanRayTrace = CanRayTrace;
             return rval;

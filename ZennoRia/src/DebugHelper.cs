@@ -147,6 +147,7 @@ namespace ZennoRia
             DataTable table = row.Table;
 
             int[] Sizes = new int[table.Columns.Count];
+            DataRowVersion version = row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default;
 
             // Create Column Sizes.
             for (int colIndex = 0; colIndex < table.Columns.Count; colIndex++)
@@ -155,9 +156,9 @@ namespace ZennoRia
                 // Widths come from the current value, or the Original value of a deleted row. A
                 // longer Proposed or Original value, or one whose line breaks are escaped, pushes
                 // its later columns out of line.
-                if (row[colIndex, row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default].ToString().Length > Sizes[colIndex])
+                if (row[colIndex, version].ToString().Length > Sizes[colIndex])
                 {
-                    Sizes[colIndex] = row[colIndex, row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default].ToString().Length;
+                    Sizes[colIndex] = row[colIndex, version].ToString().Length;
                 }
             }
 

@@ -8,8 +8,8 @@ namespace MiraRa.Geometry
     using System.Reflection;
 
     /// <summary>
-    /// Type converter for esgPoint. It reads "x,y" text and writes X and Y joined by the culture's
-    /// list separator.
+    /// Type converter for esgPoint. It reads X and Y joined by the culture's list separator or a
+    /// comma, and writes them joined by the list separator.
     /// </summary>
     public class PointPConverter : TypeConverter
     {
