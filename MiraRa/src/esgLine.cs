@@ -239,9 +239,7 @@ namespace MiraRa
 
             set
             {
-                // The cast to Point may round the current centre to integers, so the move delta
-                // can differ from the exact difference by up to a unit.
-                Point CenterPoint = (Point)Center;
+                esgPoint CenterPoint = Center;
                 double XDif = value.X - CenterPoint.X;
                 double YDif = value.Y - CenterPoint.Y;
                 Move(XDif, YDif);
@@ -386,9 +384,10 @@ namespace MiraRa
 
         public bool LeftSide(ref esgPoint thePoint)
         {
-            // Dividing by m_B relies on A and B from the last SetUpABC. A vertical line has B = 0,
-            // which gives an infinite or NaN slope term.
-            double lineFunccz = thePoint.Y - Start.Y - (m_A / m_B) * (thePoint.X - Start.X);
+            // True for a point below the line (smaller Y). The slope is -A / B; a vertical line
+            // has B = 0, which gives an infinite or NaN slope term.
+            SetUpABC();
+            double lineFunccz = thePoint.Y - Start.Y + (m_A / m_B) * (thePoint.X - Start.X);
             return lineFunccz < 0;
         }
 
@@ -530,7 +529,9 @@ namespace MiraRa
         {
             // Tolerance is compared against |Ax + By - C|, which grows with line length because A
             // and B are the coordinate deltas. On a 10 unit line a point 0.01 off the line gives a
-            // difference of 0.1. Tolerance is therefore not a distance.
+            // difference of 0.1. Tolerance is therefore not a distance. A, B and C are refreshed
+            // first, since Clone, XML load and handle moves change the endpoints without them.
+            SetUpABC();
             double Difference = Math.Abs((m_A * ThePoint.X) + (m_B * ThePoint.Y) - m_C);
             bool rval = Difference < Tolerance;
             return rval;
@@ -587,9 +588,8 @@ namespace MiraRa
         /// </summary>
         public bool Intersect(ref esgLine TheLine, out esgPoint ThePoint)
         {
-            // Refreshes A, B and C from the current endpoints first, because Move is the only
-            // other caller of SetUpABC after construction and direct writes to Start or End leave
-            // them stale. TheLine's own coefficients are not refreshed here.
+            // Refreshes A, B and C from the current endpoints first, because direct writes to
+            // Start or End leave them stale. TheLine's own coefficients are not refreshed here.
             SetUpABC();
             try
             {
@@ -633,7 +633,7 @@ namespace MiraRa
             esgPoint Center = this.Center;
             // A short 0.2 unit crossbar through the centre. The side is decided by which crossbar
             // end the point is nearer, and equal distances report Right.
-            esgLine Side = new esgLine(Center.Project(0.1d, Angle - 90f, PointTypes.Vertex), Center.Project(0.1d, Angle + 90f, PointTypes.Vertex));
+            esgLine Side = new esgLine(Center.Project(0.1d, Angle + 90f, PointTypes.Vertex), Center.Project(0.1d, Angle - 90f, PointTypes.Vertex));
 
             // Determine Which side the move point is on
             if (thePoint.Distance(Side.Start) < thePoint.Distance(Side.End))
@@ -745,8 +745,7 @@ namespace MiraRa
 
         public void Copy(esgLine Source)
         {
-            // Point objects are shared with Source, not copied, so moving one line's endpoint
-            // moves the clone too.
+            // esgPoint is a struct, so the copy gets its own endpoints.
             Start = Source.Start;
             End = Source.End;
             base.Copy(Source);

@@ -105,6 +105,24 @@ namespace Tests.MiraRa.Geometry
         }
 
         [Fact]
+        public void LineSidesAndTestsFollowItsPresentEnds()
+        {
+            esgLine line = new esgLine(0, 0, 10, 10);
+            esgPoint above = new esgPoint(0, 10), below = new esgPoint(10, 0);
+            Assert.Equal(LineSides.Left, line.PointOnSide(above));
+            Assert.Equal(LineSides.Right, line.PointOnSide(below));
+            Assert.NotEqual(line.LeftSide(ref above), line.LeftSide(ref below));
+            esgArc3pt arc = new esgArc3pt(new esgPoint(0, 0), new esgPoint(10, 0), 3.0);
+            arc.MoveHandleTo(new esgPoint(5, 3), 2);
+            Assert.Equal(ArcDirections.Clockwise, arc.ArcDirection);
+
+            esgLine copy = (esgLine)new esgLine(0, 0, 5, 5).Clone();
+            Assert.False(copy.OnLine(ref above));
+            copy.Center = new esgPoint(5, 5);
+            Assert.Equal(new esgPoint(2.5, 2.5), copy.Start);
+        }
+
+        [Fact]
         public void GroupOfLevelLinesScalesByItsWidthAndKeepsItsBoundsOnAFlip()
         {
             esgGroup group = new esgGroup();
