@@ -54,8 +54,8 @@ namespace MiraRa
         public esgRegion(esgGraphic Graphic)
         {
             esgPoint[] bnd = Graphic.BoundingPoints();
-            // A null bound, or a graphic marked FitIgnore, gives a 0,0 box, not an empty (NaN)
-            // one. That box will still widen extents at the origin.
+            // A null bound, or a graphic marked FitIgnore, gives an empty (NaN) region, which
+            // leaves merged extents as they are.
             if (bnd != null && !Graphic.FitIgnore)
             {
                 this._Top = bnd[0].Y;
@@ -69,10 +69,10 @@ namespace MiraRa
             }
             else
             {
-                this._Top = 0;
-                this._Bottom = 0;
-                this._Left = 0;
-                this._Right = 0;
+                this._Top = double.NaN;
+                this._Bottom = double.NaN;
+                this._Left = double.NaN;
+                this._Right = double.NaN;
             }
         }
 
@@ -297,7 +297,7 @@ namespace MiraRa
         {
             if (!Graphic.FitIgnore)
             {
-                foreach (esgPoint point in Graphic.BoundingPoints())
+                foreach (esgPoint point in Graphic.BoundingPoints() ?? new esgPoint[0])
                 {
                     UpdateExtents(point);
                 }

@@ -144,11 +144,14 @@ namespace Tests.MiraRa.Dxf
             string FileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".kxl");
             File.WriteAllText(FileName,
                 "<KXL><Line PenColor=\"-16777216\" PenWidth=\"1\" Reflective=\"true\" PointStart=\"0,0\" PointEnd=\"100,0\" />" +
-                "<Circle PenColor=\"-16777216\" PenWidth=\"1\" Reflective=\"true\" Center=\"20,30\" Radius=\"5\" /></KXL>");
+                "<Circle PenColor=\"-16777216\" PenWidth=\"1\" Reflective=\"true\" Center=\"20,30\" Radius=\"5\" />" +
+                "<Marker PenColor=\"-16777216\" PenWidth=\"1\" Center=\"200,200\" Radius=\"1\" /></KXL>");
             esgLayer Layer = new esgLayer();
             new KXL().Import(Layer, FileName);
 
-            Assert.Equal(2, Layer.Count);
+            Assert.Equal(3, Layer.Count);
+            // A marker has no bounding points, so the extents come from the other shapes.
+            Assert.Equal(100, Layer.RefreshExtents().Right, 6);
             AssertLine(Layer[0], 0, 0, 100, 0);
             Assert.True(Layer[0].Reflective);
             AssertPoint(((esgCircle)Layer[1]).Center, 20, 30);
