@@ -174,6 +174,7 @@ namespace MiraRa
 
             sytarexXML.AddAttribute(Node, "Center", Center.XMLString);
             sytarexXML.AddAttribute(Node, "Radius", Radius);
+            sytarexXML.AddAttribute(Node, "Scaled", Scaled);
 			sytarexXML.AddAttribute(Node, "Style", (int)Style);
         }
 
@@ -183,6 +184,7 @@ namespace MiraRa
             base.XMLNodeLoad(Node);
             Center.XMLString = sytarexXML.GetAttribute(Node, "Center");
             Radius = sytarexXML.GetAttributeFloat(Node, "Radius", 0f);
+            Scaled = sytarexXML.GetAttributeBool(Node, "Scaled");
 			// The style is stored as an int but read back through the float reader. When it is
 			// missing it falls back to 5.
 			Style = (MarkerDrawStyles)(int)sytarexXML.GetAttributeFloat(Node, "Style", 5f);

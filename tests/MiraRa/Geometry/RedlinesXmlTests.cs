@@ -58,7 +58,7 @@ namespace Tests.MiraRa.Geometry
             layer.Add(new esgPolyDimension(Color.Red, 1, new esgPoint(0, 0), new esgPoint(5, 5), new esgPoint(10, 0)));
             layer.Add(new esgCallOut(new esgPoint(0, 0), new esgPoint(5, 5), "note"));
             layer.Add(new esgCircle(new esgPoint(3, 3), 2));
-            layer.Add(new esgMarker(new esgPoint(10, 10), 1f, false));
+            layer.Add(new esgMarker(new esgPoint(10, 10), 1f, true));
             layer.Add(new esgCenterRectangle(new esgPoint(1, 1), new SizeF(4, 2), 30));
             layer.Add(new esgGroup(new esgGraphic[] { new esgLine(0, 0, 1, 1), new esgCircle(new esgPoint(2, 2), 1) }));
 
@@ -69,6 +69,7 @@ namespace Tests.MiraRa.Geometry
             Assert.Single(loaded);
             Assert.Equal(Types(layer), Types(loaded[0]));
             Assert.Equal(saved.XML, loaded.XML);
+            Assert.True(((esgMarker)loaded[0][Types(layer).IndexOf("esgMarker")]).Scaled);
         }
 
         private static List<string> Types(esgLayer Layer)
