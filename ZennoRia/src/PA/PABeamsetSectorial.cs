@@ -110,92 +110,86 @@ namespace ZennoRia.PA
             // set flags in raytrace server that will be advised
             Program.srvRayTrace._strExcludeGeometryTag = IgnoreWeld ? "WeldBevel" : "";
 
-            try
+            // Fresh per-index arrays let each parallel worker write only its own slot, with no
+            // locking.
+            _beamTrees = new BeamTree[NumBeams];
+
+            _beamColors = ColorSpectrum.BlendColors(BeamColorStart, BeamColorEnd, NumBeams);
+            _colorArray = Program.Options.GetColorArray();
+            _tempLayer = tempLayer;
+            _mainLayer = Layer;
+            // Starting at opposite extremes lets the first beam set both limits. If no beam is
+            // valid they stay at these extremes.
+            _nearFieldMax = double.MinValue;
+            _nearFieldMin = double.MaxValue;
+
+            // beams will be calculated in parallel to improve real-time performance
+            Parallel.For(0, NumBeams, GenerateBeam);
+
+            // trigger dependent controls in the GUI to update themselves based on the calcuated values 
+            OnCalculatedValuesChanged();
+
+            // Don't waste time if the beam won't be visible
+            if (!DisplayOnDrawing && !Program.IgnoreRenderVisibility) return;
+
+            #region Render Beam Spread
+
+            // Extreme beams from the aperture centre; either may be null when its ray trace
+            // fails, and then no spread is drawn.
+            var bt1 = CalculateBeam(FirstBeamCenter, NumSkips, AngleMin);
+            var bt2 = CalculateBeam(FirstBeamCenter, NumSkips, AngleMax);
+
+            if (ShowBeamSpread && bt1 != null && bt2 != null)
             {
-                // Fresh per-index arrays let each parallel worker write only its own slot, with no
-                // locking.
-                _beamTrees = new BeamTree[NumBeams];
+                BeamTree newBeam1, newBeam2;
+                var bs1 = BeamSpreadPiece(AngleMin);
+                var bs2 = BeamSpreadPiece(AngleMax);
 
-                _beamColors = ColorSpectrum.BlendColors(BeamColorStart, BeamColorEnd, NumBeams);
-                _colorArray = Program.Options.GetColorArray();
-                _tempLayer = tempLayer;
-                _mainLayer = Layer;
-                // Starting at opposite extremes lets the first beam set both limits. If no beam is
-                // valid they stay at these extremes.
-                _nearFieldMax = double.MinValue;
-                _nearFieldMin = double.MaxValue;
-
-                // beams will be calculated in parallel to improve real-time performance
-                Parallel.For(0, NumBeams, GenerateBeam);
-
-                // trigger dependent controls in the GUI to update themselves based on the calcuated values 
-                OnCalculatedValuesChanged();
-
-                // Don't waste time if the beam won't be visible
-                if (!DisplayOnDrawing && !Program.IgnoreRenderVisibility) return;
-
-                #region Render Beam Spread
-
-                // Extreme beams from the aperture centre; either may be null when its ray trace
-                // fails, and then no spread is drawn.
-                var bt1 = CalculateBeam(FirstBeamCenter, NumSkips, AngleMin);
-                var bt2 = CalculateBeam(FirstBeamCenter, NumSkips, AngleMax);
-
-                if (ShowBeamSpread && bt1 != null && bt2 != null)
+                // If the transducer assignments are reversed, spread them in the oposite way
+                if (Probe.Transducer.TransducerReversed)
                 {
-                    BeamTree newBeam1, newBeam2;
-                    var bs1 = BeamSpreadPiece(AngleMin);
-                    var bs2 = BeamSpreadPiece(AngleMax);
-
-                    // If the transducer assignments are reversed, spread them in the oposite way
-                    if (Probe.Transducer.TransducerReversed)
-                    {
-                        newBeam1 = Program.srvBeam.BeamSpreadOffset(ref bt2, BeamSpreadProbe * Probe.Flip, bs2 * Probe.Flip);
-                        newBeam2 = Program.srvBeam.BeamSpreadOffset(ref bt1, -BeamSpreadProbe * Probe.Flip, -bs1 * Probe.Flip);
-                    }
-                    else
-                    {
-                        newBeam1 = Program.srvBeam.BeamSpreadOffset(ref bt1, -BeamSpreadProbe * Probe.Flip, -bs1 * Probe.Flip);
-                        newBeam2 = Program.srvBeam.BeamSpreadOffset(ref bt2, BeamSpreadProbe * Probe.Flip, bs2 * Probe.Flip);
-                    }
-                    tempLayer.Add(newBeam1);tempLayer.Add(newBeam2);
-                    // BufferLevel is treated as a percentage of 55, e.g. 50 gives a fill width of
-                    // 27.
-                    var bufferWidth = (int)(55f * (BufferLevel / 100.0f));
-                    Program.srvBeam.FillBeamBoundary(Layer, newBeam1, newBeam2, bufferWidth);
+                    newBeam1 = Program.srvBeam.BeamSpreadOffset(ref bt2, BeamSpreadProbe * Probe.Flip, bs2 * Probe.Flip);
+                    newBeam2 = Program.srvBeam.BeamSpreadOffset(ref bt1, -BeamSpreadProbe * Probe.Flip, -bs1 * Probe.Flip);
                 }
-
-                #endregion
-
-                #region Prepare Beam Summary
-
-                _lstBeamSummary = new List<PABeam>();
-                for (var x = 0; x < NumBeams; x++)
+                else
                 {
-                    // Beams that failed their trace stay null and are left out, so summary entries
-                    // and beam indices may not line up one to one.
-                    if (_beamTrees[x] != null)
-                    {
-                        _tempLayer.Add(_beamTrees[x]);
-                        var _beam = new PABeam();
-                        _beam.StartElement = (int)StartElement;
-                        _beam.ApertureElements = ApertureElements;
-                        // The angle is rebuilt from the index the same way as in GenerateBeam, so
-                        // each summary matches its drawn beam.
-                        _beam.RefractedAngle = AngleMin + BeamDeviation * x;
-                        _lstBeamSummary.Add(_beam);
-                    }
+                    newBeam1 = Program.srvBeam.BeamSpreadOffset(ref bt1, -BeamSpreadProbe * Probe.Flip, -bs1 * Probe.Flip);
+                    newBeam2 = Program.srvBeam.BeamSpreadOffset(ref bt2, BeamSpreadProbe * Probe.Flip, bs2 * Probe.Flip);
                 }
-
-                #endregion
-
-                // The beams only appear in the caller's layer once this copy runs; an exception
-                // earlier leaves the layer without them.
-                tempLayer.CopyGraphicsToLayer(Layer);
+                tempLayer.Add(newBeam1);tempLayer.Add(newBeam2);
+                // BufferLevel is treated as a percentage of 55, e.g. 50 gives a fill width of
+                // 27.
+                var bufferWidth = (int)(55f * (BufferLevel / 100.0f));
+                Program.srvBeam.FillBeamBoundary(Layer, newBeam1, newBeam2, bufferWidth);
             }
-            catch
+
+            #endregion
+
+            #region Prepare Beam Summary
+
+            _lstBeamSummary = new List<PABeam>();
+            for (var x = 0; x < NumBeams; x++)
             {
+                // Beams that failed their trace stay null and are left out, so summary entries
+                // and beam indices may not line up one to one.
+                if (_beamTrees[x] != null)
+                {
+                    _tempLayer.Add(_beamTrees[x]);
+                    var _beam = new PABeam();
+                    _beam.StartElement = (int)StartElement;
+                    _beam.ApertureElements = ApertureElements;
+                    // The angle is rebuilt from the index the same way as in GenerateBeam, so
+                    // each summary matches its drawn beam.
+                    _beam.RefractedAngle = AngleMin + BeamDeviation * x;
+                    _lstBeamSummary.Add(_beam);
+                }
             }
+
+            #endregion
+
+            // The beams only appear in the caller's layer once this copy runs; an exception
+            // earlier goes to the caller and leaves the layer without them.
+            tempLayer.CopyGraphicsToLayer(Layer);
         }
 
         /// <summary>
